@@ -1,0 +1,148 @@
+using System;
+using UnityEngine;
+
+namespace GarsaLio
+{
+	/// <summary>
+	/// Throw and spin helpers that set rigidbody velocity directly and scale it by the game time
+	/// scale.
+	/// </summary>
+	public class HelperPhysic
+	{
+		internal static void RandomSoftSpinNoGravity(GameObject go)
+		{
+			HelperPhysic.Throw(go, 100f, 200f, 0f, 0.2f, 0.2f, 0f, true, 20f, 45f);
+		}
+
+		internal static void RandomSpinNoGravity(GameObject go)
+		{
+			HelperPhysic.Throw(go, 250f, 350f, 0f, 1f, UnityEngine.Random.Range(-1f, 1f), 0f, true, 200f, 340f);
+		}
+
+		internal static void ThrowSoft(GameObject go)
+		{
+			HelperPhysic.Throw(go, 400f, 500f, 0.2f, 0.5f, 2f, 0f, true, 20f, 45f);
+		}
+
+		internal static void ThrowHard(GameObject go)
+		{
+			HelperPhysic.Throw(go, 900f, 1200f, 0.4f, 0.7f, 1f, 0f, true, 20f, 45f);
+		}
+
+		/// <summary>
+		/// Objects right of x 600 are thrown left and those left of 200 are thrown right; in
+		/// between the side is random. Only the sign of x varies, and dirY and dirZ are used as
+		/// given.
+		/// </summary>
+		internal static void Throw(GameObject go, float minSpeed, float maxSpeed, float minX, float maxX, float dirY, float dirZ, bool spin = false, float spinMin = 20f, float spinMax = 45f)
+		{
+			if (!HelperPhysic.Sanitize(go))
+			{
+				return;
+			}
+			bool flag;
+			if (go.transform.position.x > 600f)
+			{
+				flag = false;
+			}
+			else if (go.transform.position.x < 200f)
+			{
+				flag = true;
+			}
+			else
+			{
+				flag = (UnityEngine.Random.value >= 0.5);
+			}
+			float num;
+			if (flag)
+			{
+				num = UnityEngine.Random.Range(minX, maxX);
+			}
+			else
+			{
+				num = UnityEngine.Random.Range(-maxX, -minX);
+			}
+			Vector3 vector = new Vector3(num, dirY, dirZ);
+			// Direction is normalized, so speed depends only on minSpeed and maxSpeed. With
+			// localScale.x 0.5, ThrowHard gives a speed between 450 and 600.
+			vector.Normalize();
+			float num2 = minSpeed * go.transform.localScale.x;
+			float num3 = maxSpeed * go.transform.localScale.x;
+			float d = UnityEngine.Random.Range(num2, num3);
+			go.rigidbody.velocity = vector * d * GameStatic.GetTimeScale();
+			if (spin)
+			{
+				HelperPhysic.AddSpin(go, flag, spinMin, spinMax);
+			}
+		}
+
+		/// <summary>
+		/// A throw to the right gives positive z torque, and a throw to the left gives negative.
+		/// </summary>
+		internal static void AddSpin(GameObject go, bool spinRight, float spinMin, float spinMax)
+		{
+			if (!HelperPhysic.Sanitize(go))
+			{
+				return;
+			}
+			float num;
+			if (spinRight)
+			{
+				num = UnityEngine.Random.Range(spinMin, spinMax);
+			}
+			else
+			{
+				num = UnityEngine.Random.Range(-spinMin, -spinMax);
+			}
+			go.rigidbody.AddTorque(0f, 0f, num, ForceMode.Acceleration);
+		}
+
+		/// <summary>
+		/// Pushes every collider tagged Target within 175 units, and the force scales with game
+		/// time; the 500 is the upward modifier.
+		/// </summary>
+		internal static void ApplyExplosionForce(Transform transform)
+		{
+			float num = 175f;
+			float num2 = 15000f * GameStatic.GetTimeScale();
+			Vector3 position = transform.position;
+			Collider[] array = Physics.OverlapSphere(position, num);
+			Collider[] array2 = array;
+			for (int i = 0; i < array2.Length; i++)
+			{
+				Collider collider = array2[i];
+				if (!collider)
+				{
+					continue;
+				}
+				if (!(collider.tag == "Target"))
+				{
+					continue;
+				}
+				if (collider.rigidbody)
+				{
+					collider.rigidbody.AddExplosionForce(num2, position, num, 500f);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns false only when there is no rigidbody. A kinematic body is logged and then made
+		/// non-kinematic, so it also takes part in physics afterwards.
+		/// </summary>
+		internal static bool Sanitize(GameObject go)
+		{
+			if (go.rigidbody == null)
+			{
+				Debug.Log("WARNING! Trying to use physics on a game object without rigid body" + go.name);
+				return false;
+			}
+			if (go.rigidbody.isKinematic)
+			{
+				Debug.Log("WARNING! Trying to use physics on a game object that is kinematic" + go.name);
+			}
+			go.rigidbody.isKinematic = false;
+			return true;
+		}
+	}
+}
