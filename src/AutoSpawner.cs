@@ -1,6 +1,7 @@
 using UnityEngine;
 using GarsaLio;
 using BunnyBonker;
+using PathologicalGames;
 
 public class AutoSpawner : MonoBehaviour
 {
@@ -82,7 +83,7 @@ public class AutoSpawner : MonoBehaviour
             scaleOffset = Random.Range(minScale, maxScale);
         }
         // The prefab is looked up by spawnMe's name, not by reference.
-        Transform spawnedMe = Spawner.Spawn(spawnPool, GameStatic.GetSceneRoot(), spawnPos, this.spawnMe.name, scaleOffset);
+        Transform spawnedMe = Spawner.Spawn(spawnPool, GameStatic.GetSceneRoot(), spawnPos, this.spawnMe.name, scaleOffset, 0);
         if (spawnedMe == null)
         {
             return;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
-using FenvaNor;
 using GarsaLio;
 using BunnyBonker;
 
@@ -158,7 +157,7 @@ public class Bunny : FsmEntity {
 				hasAHat = true;
 				
 				// Pick a random hat
-				string key = wave.allowedHats.getRandomKey(); 
+				string key = MyTools.getRandomKey(wave.allowedHats); 
 				hat = PayloadTemplates.Instance.Get(key);
 				// A missing key is only logged; hat.texture on the next line then throws, so
 				// allowedHats keys must exist in PayloadTemplates.
@@ -168,7 +167,7 @@ public class Bunny : FsmEntity {
 				Sprite_Hat.SetSprite(hat.texture.name);
 				
 				// Score
-				WaveManager.GetWaveScore().payloadSpawned.IncrementCount(hat.name);
+				MyTools.IncrementCount(WaveManager.GetWaveScore().payloadSpawned, hat.name);
 			}
 			// Always written, so a hat left visible by an earlier life of a pooled instance is
 			// hidden.
@@ -179,7 +178,7 @@ public class Bunny : FsmEntity {
 				hasPayload = true;
 				
 				// Pick a random payload
-				string key = wave.allowedPayloads.getRandomKey(); 
+				string key = MyTools.getRandomKey(wave.allowedPayloads); 
 				payload = PayloadTemplates.Instance.Get(key);
 				// As with hats, a missing key is logged and then payload.isAnimated throws.
 				if(payload == null) Debug.Log("PAYLOAD NOT FOUND FOR RANDOM KEY" + key);
@@ -195,7 +194,7 @@ public class Bunny : FsmEntity {
 					spritePayload.gameObject.SetActive(false);
 					
 					// Animate
-					string animationName = payload.anim.GetAnimationName();
+					string animationName = HelperAnimate.GetAnimationName(payload.anim);
 					spritePayloadAnimated.Play(animationName);
 				}
 				else
@@ -208,7 +207,7 @@ public class Bunny : FsmEntity {
 				}
 				
 				// Score
-				WaveManager.GetWaveScore().payloadSpawned.IncrementCount(payload.name);
+				MyTools.IncrementCount(WaveManager.GetWaveScore().payloadSpawned, payload.name);
 				
 				// Add payload rotation
 				Vector3 rotation = Hook_Payload.transform.eulerAngles;
@@ -253,7 +252,7 @@ public class Bunny : FsmEntity {
 			// The chosen key is used as the sprite name directly, not looked up in
 			// PayloadTemplates.
 			active = true;
-			string textureName_deco = wave.allowedDecorations.getRandomKey(); 
+			string textureName_deco = MyTools.getRandomKey(wave.allowedDecorations); 
 			
 			sprite_DecorationBack.SetSprite(textureName_deco);
 		}

@@ -1,3 +1,4 @@
+namespace BunnyBonker {
 /// <summary>
 /// Save-file and pool names are matched by string, so renaming one breaks lookups that use the old
 /// name.
@@ -18,4 +19,5 @@ public class Constants
 	public static string PoolProps = "Props";
 	public static string PoolPayloads = "Payloads";
 	public static string PoolUI = "UI";
+}
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using BunnyBonker;
-using FenvaNor;
 using GarsaLio;
 
 public class FsmEntity : SpawnableEntity {

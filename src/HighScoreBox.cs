@@ -4,7 +4,7 @@ using UnityEngine;
 using BunnyBonker;
 
 /// <summary>
-/// Shows a chapter's icon, name and best score. It refreshes on the switch from GamePlay to Score.
+/// Shows a chapter's icon, name and best score. It refreshes when the score screen opens from the main menu.
 /// </summary>
 public class HighScoreBox : MonoBehaviour
 {
@@ -25,7 +25,7 @@ public class HighScoreBox : MonoBehaviour
     void OnMenuChange(Notification note)
     {
         MenuNotification menuNote = (MenuNotification)note;
-        if (menuNote.from == Menus.GamePlay && menuNote.to == Menus.Score)
+        if (menuNote.from == Menus.MainMenu && menuNote.to == Menus.Score)
         {
             UpdateScore();
         }

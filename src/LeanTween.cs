@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using SimpleJSON;
 
 #if UNITY_EDITOR
 using UnityEditor;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using GarsaLio;
 using PathologicalGames;
+using BunnyBonker;
 
 /// <summary>
 /// Base for every pooled object: Init runs on each spawn, Deactivate returns it to its pool and

@@ -193,7 +193,7 @@ namespace BunnyBonker {
                     PayloadDefinition payload = PayloadTemplates.Instance.Get(capturedPayload.Key);
                     // Payloads without a stat are skipped. PayloadTemplates.Get must return
                     // non-null for every captured id, or this line throws.
-                    if (payload.statType == StatCodes.None) {
+                    if (payload.statType == StatEnum.None) {
                         continue;
                     }
                     stats.UpdateStat(StatType.GetFromEnum(payload.statType), capturedPayload.Value);

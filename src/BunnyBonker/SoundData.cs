@@ -1,65 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CachingForUnity;
 
 namespace BunnyBonker {
-
-    /// <summary>
-    /// Values are implicit and run on from None = 0, so inserting a member shifts every later
-    /// value. Each member also needs a clip field and an Execute entry.
-    /// </summary>
-    public enum SoundNames {
-        None = 0,
-        BombExplode,
-        BunnyBonk,
-        BunnyDie,
-        BunnyHit,
-        Chop,
-        EggSplat,
-        Hit,
-        InterfaceClick,
-        LongThrow,
-        NewBest,
-        CoinPop8bit,
-        PowerUp,
-        Score,
-        ScoreStar,
-        ShortThrow,
-        Yay,
-        Blip,
-        Blop,
-        Boing,
-        KaChing,
-        Bomb_Sizzle,
-        BombStop,
-        Wave_New,
-        Wave_End,
-        PieSplat,
-        PieSplatScreen,
-        PieSplatRollover,
-        Click,
-        Coin1,
-        Coin2,
-        Diamond,
-        Pop1,
-        Pos2,
-        PowerUp_Magnet,
-        PowerUp_Wind,
-        Spray,
-        TimeOut,
-        Ting,
-        TamTam,
-        EggCrack,
-        Punch,
-        ChickBaby,
-        PigSurprise,
-        RocketBurst,
-        ElectricZap,
-        ElectricSpark,
-        EjectTape,
-        Chime,
-        ChineseBell,
-    }
 
     /// <summary>
     /// Same rules as SoundNames: None is 0 and maps to an empty name.

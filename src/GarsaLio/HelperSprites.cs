@@ -1,5 +1,4 @@
 using BunnyBonker;
-using B = BunnyBonker.BBUtils; 
 using System;
 using UnityEngine;
 

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using BunnyBonker;
+
+/// <summary>
+/// A person's commands, one a line: wait SECONDS, click NAME, tap KIND, screen, show NAME, gizmos,
+/// quit. An unknown command or name says so and goes on.
+/// </summary>
+internal static class Commands
+{
+	internal static void Run(TextReader input)
+	{
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			if (!Execute(line))
+				break;
+		}
+	}
+
+	/// <summary>Runs one command; false once the person quits.</summary>
+	internal static bool Execute(string line)
+	{
+		string[] parts = line.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0)
+			return true;
+		string arg = parts.Length > 1 ? parts[1].Trim() : "";
+		switch (parts[0])
+		{
+			case "wait":
+				float seconds;
+				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					Engine.Run(seconds);
+				else
+					Console.WriteLine("wait needs a number of seconds");
+				break;
+			case "click":
+				Click(arg);
+				break;
+			case "tap":
+				Tap(arg);
+				break;
+			case "screen":
+				Screen();
+				break;
+			case "show":
+				Show(arg);
+				break;
+			case "gizmos":
+				Engine.DrawGizmos();
+				break;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("Unknown command: " + parts[0]);
+				break;
+		}
+		return true;
+	}
+
+	/// <summary>Presses the active UI item on the active object of that name.</summary>
+	internal static bool Click(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		tk2dUIItem item = go == null ? null : go.GetComponent<tk2dUIItem>();
+		if (item == null || !item.Press())
+		{
+			Console.WriteLine("Nothing to click: " + name);
+			return false;
+		}
+		Engine.Step(1);
+		return true;
+	}
+
+	/// <summary>
+	/// Presses the hit zone of the oldest live spawned object of that class (or, for scenery, the
+	/// first one in the scene): the first active UI item among its fields, else in its children.
+	/// </summary>
+	internal static bool Tap(string kind)
+	{
+		IEnumerable<Component> candidates = Spawner.GetSpawned().ToArray().Cast<Component>()
+			.Concat(UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<Component>());
+		foreach (Component c in candidates)
+		{
+			if (c == null || !c.gameObject.activeInHierarchy || !IsKind(c.GetType(), kind))
+				continue;
+			tk2dUIItem item = HitZone(c);
+			if (item != null && item.Press())
+			{
+				Engine.Step(1);
+				return true;
+			}
+		}
+		Console.WriteLine("Nothing to tap: " + kind);
+		return false;
+	}
+
+	static bool IsKind(Type type, string kind)
+	{
+		for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+		{
+			if (string.Equals(type.Name, kind, StringComparison.OrdinalIgnoreCase))
+				return true;
+		}
+		return false;
+	}
+
+	static tk2dUIItem HitZone(Component c)
+	{
+		foreach (FieldInfo field in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			tk2dUIItem item = field.FieldType == typeof(tk2dUIItem) ? (tk2dUIItem)field.GetValue(c) : null;
+			if (item != null && item.gameObject.activeInHierarchy)
+				return item;
+		}
+		return c.GetComponentInChildren<tk2dUIItem>();
+	}
+
+	/// <summary>Prints the texts a player would read: active, not empty, on the screen.</summary>
+	internal static void Screen()
+	{
+		Rect extents = Startup.ScreenExtents;
+		var texts = UnityEngine.Object.FindObjectsOfType(typeof(tk2dTextMesh)).Cast<tk2dTextMesh>()
+			.Where(t => !string.IsNullOrEmpty(t.text))
+			.Where(t => OnScreen(t.transform.position, extents))
+			.OrderByDescending(t => Mathf.RoundToInt(t.transform.position.y)).ThenBy(t => t.transform.position.x);
+		Console.WriteLine("-- screen --");
+		foreach (tk2dTextMesh t in texts)
+			Console.WriteLine("  " + t.text.Replace("\n", " / ") + "   [" + t.gameObject.name + "]");
+	}
+
+	static bool OnScreen(Vector3 p, Rect extents)
+	{
+		return p.x >= extents.xMin - 1 && p.x <= extents.xMax + 1
+			&& p.y >= Mathf.Min(extents.yMin, extents.yMax) - 1 && p.y <= Mathf.Max(extents.yMin, extents.yMax) + 1;
+	}
+
+	/// <summary>The object's world position, scale, rotation, active flag, sprite, color and text.</summary>
+	internal static void Show(string name)
+	{
+		GameObject go = Engine.FindAny(name);
+		if (go == null)
+		{
+			Console.WriteLine("No object named: " + name);
+			return;
+		}
+		Transform t = go.transform;
+		string line = name + ": position " + t.position + " scale " + t.localScale + " rotation " + t.eulerAngles
+			+ " active " + go.activeInHierarchy;
+		tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
+		if (sprite != null)
+			line += " sprite " + (sprite.CurrentSprite == null ? "none" : sprite.CurrentSprite.name) + " color " + sprite.color;
+		tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
+		if (text != null)
+			line += " text \"" + text.text + "\"";
+		Console.WriteLine(line);
+	}
+}

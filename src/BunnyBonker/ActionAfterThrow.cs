@@ -1,0 +1,8 @@
+namespace BunnyBonker
+{
+    public enum ActionAfterThrow
+    {
+        Explode,
+        Stick
+    }
+}

@@ -1,0 +1,9 @@
+namespace BunnyBonker
+{
+    public enum AnimAction
+    {
+        play,
+        stop,
+        pause
+    }
+}

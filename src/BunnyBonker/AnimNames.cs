@@ -1,0 +1,11 @@
+namespace BunnyBonker
+{
+    public enum AnimNames
+    {
+        BombIgnited,
+        BirdFlap,
+        PigFly,
+        Rocket,
+        PlasmaBall
+    }
+}

@@ -1,0 +1,10 @@
+namespace BunnyBonker
+{
+    public enum BoardType
+    {
+        Wave,
+        Bonk,
+        TimeIsUp,
+        Score
+    }
+}

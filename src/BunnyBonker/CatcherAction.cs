@@ -1,0 +1,9 @@
+namespace BunnyBonker
+{
+    public enum CatcherAction
+    {
+        Deactivate,
+        Explode,
+        Pop
+    }
+}

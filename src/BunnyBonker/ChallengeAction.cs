@@ -1,0 +1,9 @@
+namespace BunnyBonker
+{
+    public enum ChallengeAction
+    {
+        Capture,
+        Explode,
+        Entities_Killed
+    }
+}

@@ -1,0 +1,8 @@
+namespace BunnyBonker
+{
+    public enum HudColors
+    {
+        Beige,
+        DarkBlue
+    }
+}

@@ -1,0 +1,8 @@
+namespace BunnyBonker
+{
+    public enum InfoBoxType
+    {
+        Objective,
+        BestScore
+    }
+}

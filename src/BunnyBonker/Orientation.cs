@@ -1,0 +1,8 @@
+namespace BunnyBonker
+{
+    public enum Orientation
+    {
+        Horizontal,
+        Vertical
+    }
+}

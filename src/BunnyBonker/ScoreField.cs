@@ -1,0 +1,10 @@
+namespace BunnyBonker
+{
+    public enum ScoreField
+    {
+        BasicScore,
+        EntitiesKilled,
+        EntitiesSpawned,
+        Best
+    }
+}

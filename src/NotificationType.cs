@@ -1,0 +1,10 @@
+/// <summary>
+/// The kinds of note posted through NotificationCenter.
+/// </summary>
+public enum NotificationType
+{
+    OnPauseGame,
+    OnResumeGame,
+    OnChangeMenu,
+    OnScoreUpdate
+}

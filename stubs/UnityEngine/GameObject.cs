@@ -1,0 +1,243 @@
+// Stand-in for UnityEngine.GameObject (Unity engine).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>(4);
+		private readonly Transform m_Transform;
+		internal bool m_ActiveSelf = true;
+		internal bool activeCached = true;   // active in hierarchy (activeSelf of it and all parents)
+		internal bool inScene;               // under a scene root (detached prefabs are not)
+		internal bool isSceneRoot;
+		internal bool dontDestroyOnLoad;
+		private int m_Layer;
+		private string m_Tag = "Untagged";
+
+		public GameObject() : this("New Game Object", true)
+		{
+		}
+
+		public GameObject(string name) : this(name, true)
+		{
+		}
+
+		// inSceneRoot false: a detached root (prefab), see Engine.NewPrefab.
+		internal GameObject(string name, bool inSceneRoot)
+		{
+			SetObjectName(name);
+			m_Transform = new Transform(this);
+			components.Add(m_Transform);
+			if (inSceneRoot)
+			{
+				Scene.AddRoot(this);
+				inScene = true;
+			}
+		}
+
+		public Transform transform { get { return m_Transform; } }
+		public GameObject gameObject { get { return this; } }
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
+
+		public bool activeSelf { get { return m_ActiveSelf; } }
+		public bool activeInHierarchy { get { return activeCached && !destroyed; } }
+
+		public int layer
+		{
+			get { return m_Layer; }
+			set { m_Layer = value; }
+		}
+
+		public string tag
+		{
+			get { return m_Tag; }
+			set { m_Tag = value ?? "Untagged"; }
+		}
+
+		public void SetActive(bool value)
+		{
+			if (m_ActiveSelf == value || destroyed)
+			{
+				return;
+			}
+			m_ActiveSelf = value;
+			Scene.RefreshTree(this);
+		}
+
+		public T GetComponent<T>()
+		{
+			List<Component> comps = components;
+			for (int i = 0; i < comps.Count; i++)
+			{
+				if (comps[i] is T found)
+				{
+					return found;
+				}
+			}
+			return default(T);
+		}
+
+		public Component GetComponent(Type type)
+		{
+			for (int i = 0; i < components.Count; i++)
+			{
+				if (type.IsInstanceOfType(components[i]))
+				{
+					return components[i];
+				}
+			}
+			return null;
+		}
+
+		// By class name (the class or any base class of the component).
+		public Component GetComponent(string type)
+		{
+			for (int i = 0; i < components.Count; i++)
+			{
+				for (Type t = components[i].GetType(); t != null && t != typeof(Component); t = t.BaseType)
+				{
+					if (t.Name == type || t.FullName == type)
+					{
+						return components[i];
+					}
+				}
+			}
+			return null;
+		}
+
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			for (int i = 0; i < components.Count; i++)
+			{
+				if (components[i] is T c)
+				{
+					found.Add(c);
+				}
+			}
+			return found.ToArray();
+		}
+
+		// Itself and its children, depth first, only objects active in the hierarchy.
+		public T GetComponentInChildren<T>()
+		{
+			if (!activeCached)
+			{
+				return default(T);
+			}
+			T own = GetComponent<T>();
+			if (own != null)
+			{
+				return own;
+			}
+			List<Transform> children = m_Transform.m_Children;
+			for (int i = 0; i < children.Count; i++)
+			{
+				T found = children[i].m_GameObject.GetComponentInChildren<T>();
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return default(T);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			List<T> found = new List<T>();
+			CollectInChildren(found, includeInactive);
+			return found.ToArray();
+		}
+
+		private void CollectInChildren<T>(List<T> found, bool includeInactive)
+		{
+			if (!includeInactive && !activeCached)
+			{
+				return;
+			}
+			for (int i = 0; i < components.Count; i++)
+			{
+				if (components[i] is T c)
+				{
+					found.Add(c);
+				}
+			}
+			List<Transform> children = m_Transform.m_Children;
+			for (int i = 0; i < children.Count; i++)
+			{
+				children[i].m_GameObject.CollectInChildren(found, includeInactive);
+			}
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		// On an object active in the scene, Awake and OnEnable run at once (Start before its first Update).
+		public Component AddComponent(Type componentType)
+		{
+			if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
+			{
+				Debug.LogError("AddComponent: " + componentType + " is not a component type that can be added.");
+				return null;
+			}
+			if (componentType == typeof(Transform))
+			{
+				return m_Transform;
+			}
+			Component c = (Component)Activator.CreateInstance(componentType, true);
+			c.m_GameObject = this;
+			components.Add(c);
+			MonoBehaviour mb = c as MonoBehaviour;
+			if ((object)mb != null && inScene && activeCached)
+			{
+				Scene.SyncBehaviour(mb);
+			}
+			return c;
+		}
+
+		// An active scene object by name, any depth.
+		public static GameObject Find(string name)
+		{
+			List<GameObject> roots = Scene.roots;
+			for (int i = 0; i < roots.Count; i++)
+			{
+				GameObject found = FindIn(roots[i], name);
+				if ((object)found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		private static GameObject FindIn(GameObject go, string name)
+		{
+			if (!go.activeCached || go.destroyed)
+			{
+				return null;
+			}
+			if (go.name == name)
+			{
+				return go;
+			}
+			List<Transform> children = go.m_Transform.m_Children;
+			for (int i = 0; i < children.Count; i++)
+			{
+				GameObject found = FindIn(children[i].m_GameObject, name);
+				if ((object)found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+	}
+}
