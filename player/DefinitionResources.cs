@@ -313,7 +313,7 @@ internal static class DefinitionResources
 	private static LevelDefenition Chapter(GameObject root, LevelEnum id, string levelName, string displayName, StatEnum stat,
 		string icon)
 	{
-		LevelDefenition l = Build.Add<LevelDefenition>(Build.Obj(levelName, root));
+		LevelDefenition l = Build.Add<LevelDefenition>(Build.Obj("Level_" + levelName, root));
 		l.levelId = id;
 		l.levelName = levelName;
 		l.displayName = displayName;

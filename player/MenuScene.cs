@@ -109,8 +109,8 @@ internal static class MenuScene
 	{
 		GameObject panel = Panel(menuRoot, "ChooseLevel", "CHOOSE LEVEL");
 		Button(panel, "Savannah", "SAVANNAH", () => MenuManager.GoToLoading(Level.Savannah), 250, 310);
-		Button(panel, "Sea", "SEA", () => MenuManager.GoToLoading(Level.Sea), 550, 310);
-		Button(panel, "Space", "SPACE", () => MenuManager.GoToLoading(Level.Space), 250, 170);
+		Button(panel, "Sea", "AT SEA", () => MenuManager.GoToLoading(Level.Sea), 550, 310);
+		Button(panel, "Space", "IN SPACE", () => MenuManager.GoToLoading(Level.Space), 250, 170);
 		Button(panel, "Pie", "PIE ATTACK", () => MenuManager.GoToLoading(Level.Pie), 550, 170);
 		Back(panel, "ChooseLevel");
 

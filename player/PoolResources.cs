@@ -29,7 +29,8 @@ internal static class PoolResources
 		Pool(root, Constants.PoolFx, SpriteFx(), AnimatedSpriteFx(), ParticleFx("CFXM_TextBoom_LG", 0.8f),
 			ParticleFx("CFXM_Hit_LG", 0.5f));
 		Pool(root, Constants.Pool_Level_03, Rocket(), Cloud("ShootingStar1"));
-		Pool(root, Constants.PoolProps, Bird());
+		// Named by Constants but nothing spawns from them by name (only a scene's AutoSpawner could).
+		Pool(root, Constants.PoolProps);
 		Pool(root, Constants.PoolUI);
 		return root;
 	}
@@ -125,16 +126,6 @@ internal static class PoolResources
 		// Only the rider goes under the hook: the rocket counts its children to know if it has one.
 		rocket.hookEntity = Build.Obj("HookEntity", go, 0, 40, -5);
 		rocket.zoneHit_Load = Build.Add<tk2dUIItem>(Build.Obj("ZoneHit_Load", go, 0, 60, -12));
-		return go;
-	}
-
-	/// <summary>Scenery flying across the chapter (AutoSpawner): a bird flapping to past the right edge.</summary>
-	static GameObject Bird()
-	{
-		GameObject go = Build.Root("Bird");
-		AnimatedDecoPath deco = Build.Add<AnimatedDecoPath>(go);
-		deco.sprite = Animator(go, "Bird_Fly_01", Clip("BirdFly", 10, tk2dSpriteAnimationClip.WrapMode.Loop, 4));
-		deco.useScreenRight = true;
 		return go;
 	}
 

@@ -43,6 +43,7 @@ public class GameLoop_Bonk : GameLoop_Levels
 		if (tr == null) {
 			return false;
 		}
+		Spawner.EnemyCounterAdd ();
 
 		Bunny bunny = tr.GetComponent<Bunny> ();
 		// Links the rabbit back to the hook it came from.

@@ -16,9 +16,10 @@ public static class MathUtils
 		}
 		if (t <= k2)
 		{
-			return speed * (k1 / 2f + t - k1);
+			return speed * (t - k1 / 2f);
 		}
-		float d = t - k2;
-		return speed * (k1 / 2f + k2 - k1 + d - d * d / (2f * (1f - k2)));
+		// Slowing down: what is left to cover shrinks with the square of the time left.
+		float left = 1f - t;
+		return 1f - speed * left * left / (2f * (1f - k2));
 	}
 }

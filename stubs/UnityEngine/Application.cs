@@ -7,7 +7,8 @@ namespace UnityEngine
 	{
 		public static bool isPlaying { get { return true; } }
 
-		// Builds the scene registered under that name (Engine.RegisterScene) and adds it to the running one.
+		// Queues the scene registered under that name (Engine.RegisterScene); as in Unity it is added to the running one
+		// when the frame ends, so the caller's frame finishes first.
 		public static void LoadLevelAdditive(string name)
 		{
 			Func<GameObject> build;
@@ -16,11 +17,7 @@ namespace UnityEngine
 				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been registered.");
 				return;
 			}
-			GameObject root = build();
-			if (Object.Alive(root) && !root.inScene)
-			{
-				Engine.AddToScene(root);
-			}
+			Engine.pendingLoads.Add(build);
 		}
 
 		public static void OpenURL(string url)

@@ -11,6 +11,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		internal static readonly Dictionary<string, Func<GameObject>> scenes = new Dictionary<string, Func<GameObject>>();
 		private static bool stepping;
+		internal static readonly List<Func<GameObject>> pendingLoads = new List<Func<GameObject>>();
 
 		// Stubs with static state clear it here.
 		public static event Action OnReset;
@@ -70,6 +71,16 @@ namespace UnityEngine
 			Scene.RunMessages(Scene.lateUpdates, 1);
 			Scene.RunMessages(Scene.guis, 3);
 			Scene.ProcessDestroys();
+			Func<GameObject>[] loads = pendingLoads.ToArray();
+			pendingLoads.Clear();
+			foreach (Func<GameObject> build in loads)
+			{
+				GameObject root = build();
+				if (Object.Alive(root) && !root.inScene)
+				{
+					AddToScene(root);
+				}
+			}
 		}
 
 		// Every scene object is destroyed (OnDisable/OnDestroy run), registries emptied, time, timeScale, gravity
@@ -79,6 +90,7 @@ namespace UnityEngine
 			Scene.DestroyAll();
 			resources.Clear();
 			scenes.Clear();
+			pendingLoads.Clear();
 			Time.Reset();
 			Physics.Reset();
 			FrameCount = 0;
