@@ -24,6 +24,8 @@ public class Timer {
 	
 	private float pausedTime;
 
+	private bool runningBeforePause;
+
 
 	public Action TimerStop;
 	public Action<int> TimerUpdate;
@@ -63,13 +65,17 @@ public class Timer {
 
 	private void OnPause(Notification note)
 	{
+		runningBeforePause = timerRunning;
 		timerRunning = false;
 		pausedTime = Time.time;
 	}
 
+	/// <summary>
+	/// Only a timer that was running when the game was paused runs again.
+	/// </summary>
 	private void OnResume(Notification note)
 	{
-		timerRunning = true;
+		timerRunning = runningBeforePause;
             // Shifts the start forward by the paused span, so time spent paused is not counted as
             // time passed.
             startTime += (Time.time - pausedTime);

@@ -1,0 +1,56 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+using BunnyBonker;
+
+/// <summary>J1-J5: the start, the menus, the high-score and achievement screens, choosing a chapter.</summary>
+public class MenuTests
+{
+	[Fact]
+	public void StartLoadsEverythingShowsTheMainMenuAndPlaysTheIntro()
+	{
+		string start = Play.Start();
+		string screen = Play.Run("wait 1", "screen");
+
+		Assert.Contains("Music: Music_Intro", start);
+		Assert.Contains("MAIN MENU", screen);
+		foreach (string resource in new[] { "PoolMenu", "PayloadDefenitions", "LevelDefenitions", "WaveDefenitions", "SoundManager", "EasySaveSettings", "PauseController" })
+			Assert.NotNull(GameObject.Find("_" + resource));
+		Assert.NotNull(MenuManager.Instance);
+		Assert.NotNull(LevelTemplates.Instance.GetLevel(Level.Space));
+	}
+
+	[Fact]
+	public void HighScoresShowWhatWasSavedAndAchievementsTheirProgress()
+	{
+		string folder = Fresh.Reset();
+		new ScoreData_Chapter("BestScoreChapter").Save(Level.Sea, 1234);
+		new ScoreData_Stats().Save();
+		Play.Start(1, folder);
+
+		string scores = Play.Run("wait 1", "click Button_HighScores", "wait 1", "screen");
+		string achievements = Play.Run("click Button_Achievements", "wait 1", "screen");
+		Play.Run("click Button_Back_Achievement", "wait 1", "click Button_Back_Score", "wait 1");
+
+		Assert.Contains("1234", scores);
+		Assert.Contains("AT SEA", scores);
+		Assert.Contains("HAT LOVER", achievements);
+		Assert.Contains("0 / 50", achievements);
+		Assert.Contains("BEST LEVEL: 0", achievements);
+		Assert.Equal(Menus.MainMenu, MenuManager.Instance.GetCurrentMenu());
+		Assert.False(MenuManager.Instance.score.activeSelf);
+	}
+
+	[Fact]
+	public void ChoosingAChapterLoadsItAndStartsTheFirstWave()
+	{
+		Play.Start();
+		string run = Play.Run("wait 1", "click Button_Play", "wait 1", "click Button_Savannah", "wait 8", "screen");
+
+		Assert.Contains("LEVEL 1", run);
+		Assert.Contains("300 POINTS!", run);
+		Assert.Contains("Start Wave 1", run);
+		Assert.Contains("OBJECTIVE: 300", run);
+		Assert.Contains("0:3", run);
+	}
+}
