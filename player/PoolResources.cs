@@ -1,4 +1,3 @@
-using System;
 using PathologicalGames;
 using UnityEngine;
 using BunnyBonker;
@@ -185,7 +184,7 @@ internal static class PoolResources
 		background.SetSprite("Bonus_Background");
 		background.dimensions = new Vector2(120, 50);
 		bonus.background = background;
-		bonus.text = Build.Text(go, "Text");
+		bonus.text = Build.Text(go, "BonusText");
 		return go;
 	}
 
