@@ -21,6 +21,28 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void EachMenuMoveSlidesTheRootAndHidesThePanelLeftBehind()
+	{
+		Play.Start();
+		MenuManager menus = MenuManager.Instance;
+		Play.Run("wait 1", "click Button_About", "wait 0.1");
+		float halfway = menus.menuRoot.transform.localPosition.x;
+		Play.Run("wait 1");
+
+		Assert.InRange(halfway, -799f, -1f);
+		Assert.Equal(-800f, menus.menuRoot.transform.localPosition.x, 1);
+		Assert.False(menus.mainmenu.activeSelf);
+		Assert.Contains("ABOUT", Play.Run("screen"));
+
+		Play.Run("click Button_Back_About", "wait 1", "click Button_Facebook");
+		Assert.True(menus.connectToFacebook.activeSelf);
+		Assert.False(menus.about.activeSelf);
+		Play.Run("click Button_Facebook_Close");
+		Assert.False(menus.connectToFacebook.activeSelf);
+		Assert.Equal(Menus.MainMenu, menus.GetCurrentMenu());
+	}
+
+	[Fact]
 	public void HighScoresShowWhatWasSavedAndAchievementsTheirProgress()
 	{
 		string folder = Fresh.Reset();
