@@ -73,6 +73,8 @@ internal static class Commands
 			Console.WriteLine("Nothing to click: " + name);
 			return false;
 		}
+		// The finger touches the item's screen position (the screen shows the world 1:1 from its lower-left corner).
+		FingerGestures.Tap(item.transform.position);
 		Engine.Step(1);
 		return true;
 	}
@@ -92,6 +94,7 @@ internal static class Commands
 			tk2dUIItem item = HitZone(c);
 			if (item != null && item.Press())
 			{
+				FingerGestures.Tap(item.transform.position);
 				Engine.Step(1);
 				return true;
 			}

@@ -13,11 +13,12 @@ internal static class HudResources
 {
 	static readonly Color ButtonDown = new Color(0.7f, 0.7f, 0.7f, 1f);
 
-	/// <summary>The game HUD: bottom bar (score, timer, pause), power-up banners, pause menu.</summary>
+	/// <summary>The game HUD: bottom bar (score, timer, pause), power-up banners, pause menu, the finger swipe.</summary>
 	internal static GameObject Hud()
 	{
 		GameObject root = Build.Root("Hud");
 		HudManager hud = Build.Add<HudManager>(root);
+		Build.Add<FingerSwipe>(root);
 
 		// Game HUD: top (power-up banners) and bottom bar (score, timer, pause button, bonus notice).
 		hud.gameHudRoot = Build.Obj("Hud_GameHud", root);

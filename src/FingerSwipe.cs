@@ -15,6 +15,11 @@ public class FingerSwipe : MonoBehaviour
 
     void OnEnable()
     {
+        FingerGestures.OnFingerDown += FingerGestures_OnFingerDown;
+        FingerGestures.OnFingerMoveBegin += FingerGestures_OnFingerMoveBegin;
+        FingerGestures.OnFingerMove += FingerGestures_OnFingerMove;
+        FingerGestures.OnFingerMoveEnd += FingerGestures_OnFingerMoveEnd;
+        FingerGestures.OnFingerUp += FingerGestures_OnFingerUp;
     }
 
     void OnDisable()
@@ -29,7 +34,11 @@ public class FingerSwipe : MonoBehaviour
 
     void UnsubscribeEvent()
     {
-
+        FingerGestures.OnFingerDown -= FingerGestures_OnFingerDown;
+        FingerGestures.OnFingerMoveBegin -= FingerGestures_OnFingerMoveBegin;
+        FingerGestures.OnFingerMove -= FingerGestures_OnFingerMove;
+        FingerGestures.OnFingerMoveEnd -= FingerGestures_OnFingerMoveEnd;
+        FingerGestures.OnFingerUp -= FingerGestures_OnFingerUp;
     }
 
     void Start()

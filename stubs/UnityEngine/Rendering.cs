@@ -202,7 +202,7 @@ namespace UnityEngine
 		}
 	}
 
-	// The screen maps 1:1 onto world x, y: a screen point looks from z -1000 toward +z.
+	// The screen maps 1:1 onto world x, y: a screen point looks from the camera's z toward +z.
 	public class Camera : Behaviour
 	{
 		// The first active, enabled camera tagged "MainCamera", else the first active, enabled camera.
@@ -256,7 +256,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return new Ray(new Vector3(position.x, position.y, -1000f), Vector3.forward);
+			return new Ray(new Vector3(position.x, position.y, transform.position.z), Vector3.forward);
 		}
 	}
 }
