@@ -76,6 +76,7 @@ public class MenuManager : MonoBehaviour
 	
 	void Start()
 	{	
+		LeaderboardsManager.Instance.SignIn();
 		ToMenu();
 	}
 	
