@@ -79,7 +79,8 @@ internal static class Commands
 
 	/// <summary>
 	/// Presses the hit zone of the oldest live spawned object of that class (or, for scenery, the
-	/// first one in the scene): the first active UI item among its fields, else in its children.
+	/// first one in the scene): the first active UI item among its fields, else in its children;
+	/// one whose zone a carrier covers is passed over.
 	/// </summary>
 	internal static bool Tap(string kind)
 	{
@@ -90,7 +91,7 @@ internal static class Commands
 			if (c == null || !c.gameObject.activeInHierarchy || !IsKind(c.GetType(), kind))
 				continue;
 			tk2dUIItem item = HitZone(c);
-			if (item != null && item.Press())
+			if (item != null && !Covered(c, item) && item.Press())
 			{
 				Engine.Step(1);
 				return true;
@@ -105,6 +106,22 @@ internal static class Commands
 		for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 		{
 			if (string.Equals(type.Name, kind, StringComparison.OrdinalIgnoreCase))
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// True when the object rides another spawned object whose zone lies in front of its own (a
+	/// rocket's load zone over its rider): a finger there presses the carrier, not the rider.
+	/// </summary>
+	static bool Covered(Component c, tk2dUIItem item)
+	{
+		for (Transform t = c.transform.parent; t != null; t = t.parent)
+		{
+			Spawnable carrier = t.GetComponent<Spawnable>();
+			tk2dUIItem zone = carrier == null ? null : HitZone(carrier);
+			if (zone != null && zone.transform.position.z < item.transform.position.z)
 				return true;
 		}
 		return false;

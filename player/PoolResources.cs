@@ -124,7 +124,8 @@ internal static class PoolResources
 		rocket.zoneHit_Rocket = Build.Add<tk2dUIItem>(Build.Obj("ZoneHit_Rocket", rocket.scalingNode, 0, 0, -10));
 		// Only the rider goes under the hook: the rocket counts its children to know if it has one.
 		rocket.hookEntity = Build.Obj("HookEntity", go, 0, 40, -5);
-		rocket.zoneHit_Load = Build.Add<tk2dUIItem>(Build.Obj("ZoneHit_Load", go, 0, 60, -12));
+		// In front of the rider's own zone: a tap on a rider opens the belt.
+		rocket.zoneHit_Load = Build.Add<tk2dUIItem>(Build.Obj("ZoneHit_Load", go, 0, 60, -30));
 		return go;
 	}
 
