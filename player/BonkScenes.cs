@@ -54,6 +54,7 @@ internal static class BonkScenes
 		Animator_Wobble butterfly = Build.Add<Animator_Wobble>(Deco(root, "Butterfly", "Savannah_Butterfly", 150, 230, 5));
 		Wobble(butterfly, 30, 20, 10, 8);
 		loop.animators = new Animator[] { sun, plane, butterfly };
+		Scenery.Savannah(root);
 		return root;
 	}
 
@@ -82,6 +83,7 @@ internal static class BonkScenes
 		Animator_Rotate beam = Build.Add<Animator_Rotate>(Deco(root, "LighthouseBeam", "Sea_LighthouseBeam", 90, 330, 85));
 		Simple(beam, 0, 0, 40, 4f, GoEaseType.QuadInOut, 0, true, false);
 		loop.animators = new Animator[] { boat, gull, beam };
+		Scenery.Sea(root);
 		return root;
 	}
 

@@ -158,6 +158,17 @@ internal static class Commands
 		tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
 		if (text != null)
 			line += " text \"" + text.text + "\"";
+		// Scenery: a sliced sprite's size, a plain mesh's material colour and text, kept through loads.
+		if (sprite is tk2dSlicedSprite)
+			line += " size " + ((tk2dSlicedSprite)sprite).dimensions;
+		Renderer renderer = go.GetComponent<Renderer>();
+		if (sprite == null && renderer != null)
+			line += " material color " + renderer.sharedMaterial.color;
+		TextMesh mesh = go.GetComponent<TextMesh>();
+		if (mesh != null)
+			line += " text \"" + mesh.text + "\"";
+		if (go.dontDestroyOnLoad)
+			line += " kept on load";
 		Console.WriteLine(line);
 	}
 }

@@ -37,6 +37,7 @@ internal static class MenuScene
 		manager.achievement = AchievementPanel(menuRoot);
 		manager.loading = Loading(menuRoot);
 		manager.about = About(menuRoot);
+		Scenery.Menu(root);
 		return root;
 	}
 

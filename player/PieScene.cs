@@ -50,6 +50,7 @@ internal static class PieScene
 		loop.pieCart = Cart(loop.pieCartRoot);
 		// Turned on when the wave starts.
 		loop.pieCartRoot.SetActive(false);
+		Scenery.Pie(root);
 		return root;
 	}
 
