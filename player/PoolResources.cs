@@ -56,6 +56,7 @@ internal static class PoolResources
 		GameObject go = Build.Root(Constants.PoolPrefabBunny);
 		Bunny bunny = Build.Add<Bunny>(go);
 		Body(go, 40);
+		go.tag = "Target";	// explosions push it (HelperPhysic.ApplyExplosionForce)
 
 		GameObject root = Build.Obj("Root", go);
 		bunny.root = root;
@@ -139,6 +140,7 @@ internal static class PoolResources
 		GameObject go = Build.Root("Payload");
 		PayLoad payload = Build.Add<PayLoad>(go);
 		Body(go, 30);
+		go.tag = "Target";	// explosions push it (HelperPhysic.ApplyExplosionForce)
 		payload.shakeRoot = Build.Obj("ShakeRoot", go);
 		payload.sprite = Build.Sprite(payload.shakeRoot, "Sprite", "Payload");
 		payload.spriteObject = payload.sprite.gameObject;
