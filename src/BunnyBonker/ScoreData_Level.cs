@@ -10,8 +10,8 @@ namespace BunnyBonker
     public class ScoreData_Level
     {
         /// <summary>
-        /// The outer key is the chapter, the inner key is the zero-based wave index, and the value
-        /// is the best score.
+        /// The outer key is the chapter, the inner key is the level number, and the value is the
+        /// best score.
         /// </summary>
         Dictionary<Level, Dictionary<Int32, Int32>> scores;
         String tag;
@@ -26,9 +26,9 @@ namespace BunnyBonker
         {
             foreach (Level levelName in LevelTemplates.Instance.levels.Keys)
             {
-                // Wave indexes 0 to count-1 are loaded. A level with 0 waves gets no entry here.
-                int numLevels = WaveTemplates.Instance.getNumberOfWaves(levelName);
-                for (int levelNumber = 0; levelNumber < numLevels; levelNumber++)
+                // Level numbers 1 to the chapter's number of levels are loaded.
+                int numLevels = LevelTemplates.Instance.levels[levelName].numberOfLevels;
+                for (int levelNumber = 1; levelNumber <= numLevels; levelNumber++)
                 {
                     Load(levelName, levelNumber);
                 }
@@ -89,7 +89,7 @@ namespace BunnyBonker
 
         protected virtual String GetUniqueTag(Level levelName, Int32 levelNumber)
         {
-            // Wave 3, for example, gives tag:UID:3, one key per level and wave.
+            // Level 3, for example, gives tag:UID:3, one key per chapter and level.
             return tag + ":" + levelName.GetUID() + ":" + levelNumber;
         }
     }
