@@ -89,7 +89,7 @@ namespace BunnyBonker
 
         protected virtual String GetUniqueTag(Level levelName, Int32 levelNumber)
         {
-            // Wave 3, for example, gives tag:UID:3, one key per level and wave.
+            // Level 3, for example, gives tag:UID:3, one key per chapter and level.
             return tag + ":" + levelName.GetUID() + ":" + levelNumber;
         }
     }
