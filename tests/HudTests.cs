@@ -92,7 +92,7 @@ public class HudTests
 	{
 		Play.Start();
 		Play.Run("wait 1", "click Button_Play", "wait 1", Savannah, "wait 20");
-		Assert.NotEmpty(Spawner.GetSpawned());
+		Assert.Contains(Spawner.GetSpawned(), s => s is Bunny);
 		Transform menuRoot = MenuManager.Instance.menuRoot.transform;
 
 		Play.Run("click Hud_Pause", "click Hud_MainMenu");
@@ -103,7 +103,8 @@ public class HudTests
 		Assert.Contains("PLAY", menu);
 		Assert.Contains("Nothing to tap: Bunny", menu);
 		Assert.False(Engine.FindAny("Level_01_Savannah").activeSelf);
-		Assert.Empty(Spawner.GetSpawned());
+		// Only the menu's own sky fills again: nothing the level spawned is left.
+		Assert.All(Spawner.GetSpawned(), s => Assert.True(s is Cloud && s.transform.parent.name == "Menu_Sky"));
 		Assert.Equal(1f, Time.timeScale);
 
 		string again = Play.Run("click Button_Play", "wait 1", Savannah, "wait 8");

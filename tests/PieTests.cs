@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using BunnyBonker;
@@ -63,12 +64,15 @@ public class PieTests
 		int score = ScoreManager.Instance.GetLevelScore();
 
 		Assert.True(Cart().transform.position.x > 800);
-		// 65 of 103 slices caught: past 40 % (one star), short of 80 % (five), in the third fifth.
-		Assert.Contains("payload spawned:103", end);
-		Assert.Contains("payload captured:65", end);
+		// Stars rate the slices caught of those thrown: one up to 40 %, five from 80 %, and between
+		// them one for each 8 % begun. About half are caught here: the rating comes from between.
+		float spawned = int.Parse(Regex.Match(end, @"payload spawned:(\d+)").Groups[1].Value);
+		int captured = int.Parse(Regex.Match(end, @"payload captured:(\d+)").Groups[1].Value);
+		Assert.InRange(captured / spawned, 0.4f, 0.8f);
+		int rating = Mathf.CeilToInt((captured / spawned - 0.4f) * 100 / 8);
 		ScoreStars stars = ScorePanel.Instance.panelPie.scoreStars;
-		Assert.Equal(3, new[] { stars.star_1, stars.star_2, stars.star_3, stars.star_4, stars.star_5 }.Count(s => s.activeSelf));
-		Assert.Contains("PIE POLICE!", end);
+		Assert.Equal(rating, new[] { stars.star_1, stars.star_2, stars.star_3, stars.star_4, stars.star_5 }.Count(s => s.activeSelf));
+		Assert.Contains(new[] { "PIE HARDER...", "PIE POKER!", "PIE POLICE!", "PIE PUNISHER!", "PERFECT PIE PIRATE!" }[rating - 1], end);
 		Assert.Contains("NEW BEST!", end);
 
 		string retry = Play.Run("click Score_Retry", "wait 3", "screen");

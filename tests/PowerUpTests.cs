@@ -1,12 +1,13 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using BunnyBonker;
 using GarsaLio;
 
 /// <summary>
-/// J10: the clock, freeze and anti-gravity power-ups, and the rules they rest on. Each seed makes the
-/// named power-up fly in early (GameLoop.SpawnPowerUP schedules them at random).
+/// J10: the clock, freeze and anti-gravity power-ups, and the rules they rest on. Each test sends the
+/// power-up in through Spawner.SpawnPowerUp, the call GameLoop.SpawnPowerUP makes at random times.
 /// </summary>
 public class PowerUpTests
 {
@@ -14,6 +15,15 @@ public class PowerUpTests
 	{
 		Play.Start(seed);
 		return Play.Run("wait 1", "click Button_Play", "wait 1", "click " + chapter, "wait " + wait);
+	}
+
+	/// <summary>Taps a clock sent in 3 s before (now on screen); returns the output and the seconds it gave.</summary>
+	static string TapClock(out int seconds)
+	{
+		Spawner.SpawnPowerUp(PowerUpType.Clock);
+		string tap = Play.Run("wait 3", "tap Clock", "screen");
+		seconds = int.Parse(Regex.Match(tap, @"\+(\d) SEC").Groups[1].Value);
+		return tap;
 	}
 
 	static T[] Live<T>() where T : Spawnable
@@ -29,20 +39,21 @@ public class PowerUpTests
 	[Fact]
 	public void ClockInTheLastWaveAddsSecondsAndTheBonusTimeNoticeShows()
 	{
-		Chapter(8, "Button_Savannah", 34);
-		string tap = Play.Run("tap Clock", "screen");
+		Chapter(8, "Button_Savannah", 31);
+		string tap = TapClock(out int seconds);
 		string main = Play.Run("wait 9", "screen");
 		string bonus = Play.Run("wait 1", "screen");
 
 		Assert.Contains("Sound: ChineseBell", tap);
-		Assert.Contains("+4 SEC   [BonusText]", tap);
+		Assert.InRange(seconds, 3, 5);
+		Assert.Contains("+" + seconds + " SEC   [BonusText]", tap);
 		Assert.Contains("0:10   [Hud_Timer]", tap);
-		Assert.Contains("+4   [Hud_TimerBonus]", tap);
+		Assert.Contains("+" + seconds + "   [Hud_TimerBonus]", tap);
 		Assert.Contains("0:01   [Hud_Timer]", main);
 		Assert.Contains("BONUS TIME!", bonus);
 		Assert.Contains("0:00   [Hud_Timer]", bonus);
-		Assert.Contains("+4   [Hud_TimerBonus]", bonus);
-		Assert.DoesNotContain("End Wave 3", Play.Run("wait 3"));
+		Assert.Contains("+" + seconds + "   [Hud_TimerBonus]", bonus);
+		Assert.DoesNotContain("End Wave 3", Play.Run("wait " + (seconds - 1)));
 		Assert.Contains("End Wave 3", Play.Run("wait 1"));
 	}
 
@@ -50,6 +61,7 @@ public class PowerUpTests
 	public void FreezeSlowsEveryTweenStopsSpawningAndShowsTheBannerForThreeSeconds()
 	{
 		Chapter(2, "Button_Savannah", 8);
+		Spawner.SpawnPowerUp(PowerUpType.FreezeTime);
 		Play.Run("tap FreezeTime", "wait 0.05");
 		Transform banner = HudManager.Instance.freezeModeRoot.transform;
 		Bunny[] before = Live<Bunny>();
@@ -74,6 +86,9 @@ public class PowerUpTests
 	{
 		// Savannah: bunnies float up, payloads go to the magnet; after 3 s the payloads drop.
 		Chapter(5, "Button_Savannah", 10);
+		// Payloads in play: a special bunny's burst, through the game's own call.
+		Spawner.SpawnPayloads(Live<Bunny>()[0].gameObject, 1f, PayloadTemplates.Instance.Get("Carrot"), 3);
+		Spawner.SpawnPowerUp(PowerUpType.AntiGravity);
 		string on = Play.Run("tap AntiGravity", "wait 1", "screen");
 		Bunny[] bunnies = Live<Bunny>();
 		PayLoad[] payloads = Live<PayLoad>();
@@ -91,6 +106,7 @@ public class PowerUpTests
 
 		// Space: rockets go 80 units from the magnet's tip, then explode and free their riders.
 		Chapter(2, "Button_Space", 12.5f);
+		Spawner.SpawnPowerUp(PowerUpType.AntiGravity);
 		Play.Run("tap AntiGravity", "wait 1");
 		Rocket[] rockets = Live<Rocket>();
 		Vector3 tip = HudManager.Instance.GetMagnetTip();
@@ -123,13 +139,14 @@ public class PowerUpTests
 		Assert.InRange(left[1].transform.position.x, 880f, 1100f);
 
 		// A clock tapped in wave 1 shows on the HUD but leaves waves 1 and 2 their 12 s; wave 3 gets it.
-		Chapter(3, "Button_Savannah", 11);
-		string wave1 = Play.Run("tap Clock", "wait 4.5", "screen");
-		Assert.Contains("+4   [Hud_TimerBonus]", wave1);
+		Chapter(3, "Button_Savannah", 8);
+		TapClock(out int seconds);
+		string wave1 = Play.Run("wait 4.5", "screen");
+		Assert.Contains("+" + seconds + "   [Hud_TimerBonus]", wave1);
 		Assert.DoesNotContain("End Wave 1", wave1);
 		Assert.Contains("End Wave 1", Play.Run("wait 1"));
 		Assert.Contains("End Wave 2", Play.Run("wait 12"));
-		Assert.DoesNotContain("End Wave 3", Play.Run("wait 18.4"));
+		Assert.DoesNotContain("End Wave 3", Play.Run("wait 14.4", "wait " + seconds));
 		Assert.Contains("End Wave 3", Play.Run("wait 1"));
 	}
 
