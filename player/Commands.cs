@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using BunnyBonker;
 
@@ -141,7 +142,10 @@ internal static class Commands
 		return c.GetComponentInChildren<tk2dUIItem>();
 	}
 
-	/// <summary>Prints the texts a player would read: active, not empty, on the screen.</summary>
+	/// <summary>
+	/// Prints the texts a player would read: active, not empty, on the screen; tk2d's inline colour
+	/// codes (^0 to ^9) pick a colour and are not read.
+	/// </summary>
 	internal static void Screen()
 	{
 		Rect extents = Startup.ScreenExtents;
@@ -151,7 +155,7 @@ internal static class Commands
 			.OrderByDescending(t => Mathf.RoundToInt(t.transform.position.y)).ThenBy(t => t.transform.position.x);
 		Console.WriteLine("-- screen --");
 		foreach (tk2dTextMesh t in texts)
-			Console.WriteLine("  " + t.text.Replace("\n", " / ") + "   [" + t.gameObject.name + "]");
+			Console.WriteLine("  " + Regex.Replace(t.text, @"\^[0-9]", "").Replace("\n", " / ") + "   [" + t.gameObject.name + "]");
 	}
 
 	static bool OnScreen(Vector3 p, Rect extents)
