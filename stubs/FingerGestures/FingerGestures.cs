@@ -24,16 +24,23 @@ public static class FingerGestures
 	}
 
 	// One touch of finger 0 at a screen position: it goes down, moves onto the point (a move that begins and ends
-	// there) and lifts in the same instant, so it was held 0 seconds.
+	// there) and lifts in the same instant, so it was held 0 seconds. As in Unity, a handler's exception is logged.
 	public static void Tap(Vector2 screenPos)
 	{
-		Raise(OnFingerDown, screenPos);
-		Raise(OnFingerMoveBegin, screenPos);
-		Raise(OnFingerMove, screenPos);
-		Raise(OnFingerMoveEnd, screenPos);
-		if (OnFingerUp != null)
+		try
 		{
-			OnFingerUp(0, screenPos, 0f);
+			Raise(OnFingerDown, screenPos);
+			Raise(OnFingerMoveBegin, screenPos);
+			Raise(OnFingerMove, screenPos);
+			Raise(OnFingerMoveEnd, screenPos);
+			if (OnFingerUp != null)
+			{
+				OnFingerUp(0, screenPos, 0f);
+			}
+		}
+		catch (Exception e)
+		{
+			Engine.LogException(e);
 		}
 	}
 

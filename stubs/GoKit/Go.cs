@@ -85,7 +85,15 @@ public class Go : MonoBehaviour
 			if (tween.Advance(deltaTime * tween.timeScale))
 			{
 				Remove(tween);
-				tween.RunOnComplete();
+				// As in Unity, a handler's exception is logged and the other tweens go on.
+				try
+				{
+					tween.RunOnComplete();
+				}
+				catch (Exception e)
+				{
+					Engine.LogException(e);
+				}
 			}
 		}
 	}

@@ -6,8 +6,14 @@ public class tk2dTextMesh : MonoBehaviour
 	[SerializeField] private string _text = "";
 	[SerializeField] private int _textureGradient;
 
-	// The text last shown by Commit on this object (not copied by Instantiate: a copy shows its text anew).
+	// The text last shown by Commit on this object (not copied by Instantiate: a copy shows its text anew; a hidden
+	// text shows it anew once it is back).
 	private string shownText;
+
+	private void OnDisable()
+	{
+		shownText = null;
+	}
 
 	public string text
 	{

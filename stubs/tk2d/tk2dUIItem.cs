@@ -25,11 +25,20 @@ public class tk2dUIItem : MonoBehaviour
 		return true;
 	}
 
+	// As in Unity, a handler's exception is logged and the tap goes on.
 	private static void Raise(Action handlers)
 	{
-		if (handlers != null)
+		if (handlers == null)
+		{
+			return;
+		}
+		try
 		{
 			handlers();
+		}
+		catch (Exception e)
+		{
+			Engine.LogException(e);
 		}
 	}
 }
