@@ -20,7 +20,7 @@ internal static class PieScene
 		Make.Add<tk2dCamera>(Make.Obj("_tk2dCamera", root, 0, 0, -10)).screenExtents = Startup.ScreenExtents;
 		Make.Add<CommonLoader>(Make.Obj("CommonLoader", root)).loadMenu = false;
 
-		Make.Sprite(root, "Pie_Background", "pie_background", 400, 240).transform.localPosition = new Vector3(400, 240, 1000);
+		Make.Sprite(root, "Pie_Background", "pie_background", 400, 240).transform.localPosition = new Vector3(400, 240, 1500);
 		Ground(root);
 
 		// The boards' parent sits at the screen centre: the board transitions move a panel around

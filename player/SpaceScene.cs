@@ -27,7 +27,7 @@ internal static class SpaceScene
 		Make.Add<CommonLoader>(Make.Obj("CommonLoader", root)).loadMenu = false;
 
 		// The sky, behind everything.
-		Make.Sprite(root, "Space_Background", "space_background", 400, 240).transform.localPosition = new Vector3(400, 240, 1000);
+		Make.Sprite(root, "Space_Background", "space_background", 400, 240).transform.localPosition = new Vector3(400, 240, 1500);
 
 		loop.animators = new global::Animator[] { ShootingStars(root) };
 		return root;
