@@ -44,7 +44,9 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 	{
 		AudioController controller = Instance;
 		if (controller == null || !controller.music || !controller.music.IsPlaying())
+		{
 			return null;
+		}
 		return controller.music;
 	}
 
@@ -53,7 +55,9 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 	{
 		AudioController controller = Instance;
 		if (controller == null)
+		{
 			return false;
+		}
 		bool any = false;
 		foreach (AudioObject audio in controller.audioObjects.ToArray())
 		{
@@ -79,11 +83,15 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 		}
 		category.Volume = volume;
 		if (volume > 0f)
+		{
 			return;
+		}
 		foreach (AudioObject audio in controller.audioObjects.ToArray())
 		{
 			if (audio && audio.IsPlaying() && audio.category == category && audio != controller.music)
+			{
 				audio.Stop();
+			}
 		}
 	}
 
@@ -91,7 +99,9 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 	{
 		AudioController controller = Instance;
 		if (controller == null)
+		{
 			Debug.LogWarning("No AudioController to play " + audioID);
+		}
 		return controller;
 	}
 
@@ -117,15 +127,23 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 		}
 		bool audible = category.Volume > 0f;
 		if (!audible && !PlayWithZeroVolume)
+		{
 			return null;
+		}
 		if (isMusic && music && music.IsPlaying())
+		{
 			music.Stop();
+		}
 		AudioObject audio = FreeAudioObject();
 		audio.Begin(this, audioID, category, isMusic ? -1f : item.duration);
 		if (isMusic)
+		{
 			music = audio;
+		}
 		if (audible)
+		{
 			Debug.Log((isMusic ? "Music: " : "Sound: ") + audioID);
+		}
 		return audio;
 	}
 
@@ -136,7 +154,9 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 		foreach (AudioObject a in audioObjects)
 		{
 			if (!a.IsPlaying())
+			{
 				return a;
+			}
 		}
 		GameObject go = new GameObject("AudioObject");
 		go.transform.parent = transform;
@@ -150,7 +170,9 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 		foreach (AudioCategory c in AudioCategories ?? new AudioCategory[0])
 		{
 			if (c.Name == name)
+			{
 				return c;
+			}
 		}
 		return null;
 	}
@@ -158,6 +180,8 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 	internal void Ended(AudioObject audio)
 	{
 		if (audio == music)
+		{
 			music = null;
+		}
 	}
 }

@@ -20,11 +20,15 @@ public class AudioObject : MonoBehaviour
 	public void Stop()
 	{
 		if (!playing)
+		{
 			return;
+		}
 		playing = false;
 		gameObject.SetActive(false);
 		if (controller)
+		{
 			controller.Ended(this);
+		}
 	}
 
 	internal void Begin(AudioController controller, string audioID, AudioCategory category, float duration)
@@ -41,9 +45,13 @@ public class AudioObject : MonoBehaviour
 	private void Update()
 	{
 		if (!playing || remaining < 0f)
+		{
 			return;
+		}
 		remaining -= Time.unscaledDeltaTime;
 		if (remaining <= 0f)
+		{
 			Stop();
+		}
 	}
 }

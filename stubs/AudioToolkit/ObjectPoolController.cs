@@ -22,7 +22,9 @@ public static class ObjectPoolController
 		}
 		GameObject existing;
 		if (preloaded.TryGetValue(prefab, out existing) && existing)
+		{
 			return;
+		}
 		GameObject instance = (GameObject)UnityEngine.Object.Instantiate(prefab);
 		instance.SetActive(false);
 		preloaded[prefab] = instance;

@@ -28,6 +28,8 @@ public abstract class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBe
 	protected virtual void Awake()
 	{
 		if (!instance)
+		{
 			instance = (T)(MonoBehaviour)this;
+		}
 	}
 }

@@ -60,13 +60,17 @@ public class Go : MonoBehaviour
 	private void Update()
 	{
 		if (this == instance)
+		{
 			Advance(GoUpdateType.Update, Time.deltaTime);
+		}
 	}
 
 	private void FixedUpdate()
 	{
 		if (this == instance)
+		{
 			Advance(GoUpdateType.FixedUpdate, Time.fixedDeltaTime);
+		}
 	}
 
 	// A snapshot, since onComplete handlers start and kill tweens while this runs.
@@ -76,7 +80,9 @@ public class Go : MonoBehaviour
 		foreach (AbstractGoTween tween in running)
 		{
 			if (tween.removed || tween.updateType != updateType)
+			{
 				continue;
+			}
 			if (tween.TargetGone())
 			{
 				Remove(tween);

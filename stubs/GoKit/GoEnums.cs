@@ -24,7 +24,5 @@ public enum GoUpdateType
 
 public enum GoShakeType
 {
-	Position,
-	Scale,
-	Eulers
+	Position
 }

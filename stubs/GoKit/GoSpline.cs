@@ -23,17 +23,17 @@ public class GoSpline
 		}
 	}
 
-	public Vector3[] nodeList { get { return (Vector3[])nodes.Clone(); } }
-
-	public bool isClosed { get { return closed; } }
-
 	// Point at t in [0, 1]; each segment gets a share of t proportional to its chord length.
 	public Vector3 getPointOnPath(float t)
 	{
 		if (nodes.Length == 0)
+		{
 			return Vector3.zero;
+		}
 		if (lengths.Length == 0 || total <= 0f)
+		{
 			return nodes[0];
+		}
 		float distance = Math.Clamp(t, 0f, 1f) * total;
 		int segment = 0;
 		while (segment < lengths.Length - 1 && distance > lengths[segment])
@@ -45,7 +45,9 @@ public class GoSpline
 		Vector3 p1 = Node(segment);
 		Vector3 p2 = Node(segment + 1);
 		if (nodes.Length == 2 && !closed)
+		{
 			return p1 + (p2 - p1) * u;
+		}
 		Vector3 p0 = Node(segment - 1);
 		Vector3 p3 = Node(segment + 2);
 		float u2 = u * u;
@@ -58,7 +60,9 @@ public class GoSpline
 	{
 		int n = nodes.Length;
 		if (closed)
+		{
 			return nodes[((index % n) + n) % n];
+		}
 		return nodes[Math.Clamp(index, 0, n - 1)];
 	}
 }

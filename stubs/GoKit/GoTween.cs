@@ -14,8 +14,7 @@ public abstract class AbstractGoTween
 	public GoEaseType easeType { get; protected set; }
 	public GoUpdateType updateType { get; protected set; }
 	public bool isComplete { get; protected set; }	// all iterations done, final values set
-	public bool isRemoved { get { return removed; } }	// finished, killed or dropped: no longer in Go._tweens
-	internal bool removed;
+	internal bool removed;	// finished, killed or dropped: no longer in Go._tweens
 
 	// Moves the tween on by already time-scaled seconds; true once every iteration has finished.
 	internal abstract bool Advance(float deltaTime);
@@ -57,12 +56,16 @@ public class GoTween : AbstractGoTween
 	internal override bool Advance(float deltaTime)
 	{
 		if (isComplete)
+		{
 			return true;
+		}
 		if (delayLeft > 0f)
 		{
 			delayLeft -= deltaTime;
 			if (delayLeft > 0f)
+			{
 				return false;
+			}
 			deltaTime = -delayLeft;
 			delayLeft = 0f;
 		}
@@ -70,7 +73,9 @@ public class GoTween : AbstractGoTween
 		{
 			started = true;
 			foreach (AbstractTweenProperty p in properties)
+			{
 				p.Prepare(target);
+			}
 		}
 		elapsed += deltaTime;
 		int count = iterations == 0 ? 1 : iterations;
@@ -93,7 +98,9 @@ public class GoTween : AbstractGoTween
 	internal override void RunOnComplete()
 	{
 		if (onCompleteHandler != null)
+		{
 			onCompleteHandler(this);
+		}
 	}
 
 	// PingPong runs the odd iterations backwards.
@@ -102,7 +109,9 @@ public class GoTween : AbstractGoTween
 		bool backwards = loopType == GoLoopType.PingPong && iteration % 2 == 1;
 		float eased = Ease(easeType, backwards ? 1f - fraction : fraction);
 		foreach (AbstractTweenProperty p in properties)
+		{
 			p.Apply(eased);
+		}
 	}
 
 	internal static float Ease(GoEaseType type, float t)
@@ -118,7 +127,9 @@ public class GoTween : AbstractGoTween
 				return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 			case GoEaseType.BounceOut:
 				if (t < 1f / 2.75f)
+				{
 					return 7.5625f * t * t;
+				}
 				if (t < 2f / 2.75f)
 				{
 					t -= 1.5f / 2.75f;

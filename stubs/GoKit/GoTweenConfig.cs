@@ -57,7 +57,7 @@ public class GoTweenConfig
 
 	public GoTweenConfig shake(Vector3 shakeMagnitude, GoShakeType shakeType = GoShakeType.Position, int frameMod = 1, bool useLocalProperties = false)
 	{
-		return addTweenProperty(new ShakeTweenProperty(shakeMagnitude, shakeType, frameMod, useLocalProperties));
+		return addTweenProperty(new ShakeTweenProperty(shakeMagnitude, frameMod, useLocalProperties));
 	}
 
 	// The target is any object with a Color property or field of that name.
@@ -69,7 +69,9 @@ public class GoTweenConfig
 	public GoTweenConfig addTweenProperty(AbstractTweenProperty tweenProp)
 	{
 		if (tweenProp != null)
+		{
 			tweenProperties.Add(tweenProp);
+		}
 		return this;
 	}
 

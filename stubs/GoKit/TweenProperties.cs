@@ -90,7 +90,7 @@ public class PositionTweenProperty : TransformVectorProperty
 	}
 }
 
-// Every frameMod-th update moves the value to start + a random offset within +-magnitude, shrinking as the
+// Every frameMod-th update moves the position to start + a random offset within +-magnitude, shrinking as the
 // tween runs out; at the end it is back at the start.
 internal class ShakeTweenProperty : AbstractTweenProperty
 {
@@ -101,16 +101,11 @@ internal class ShakeTweenProperty : AbstractTweenProperty
 	private Vector3 start;
 	private int frame;
 
-	internal ShakeTweenProperty(Vector3 magnitude, GoShakeType shakeType, int frameMod, bool useLocal)
+	internal ShakeTweenProperty(Vector3 magnitude, int frameMod, bool useLocal)
 	{
 		this.magnitude = magnitude;
 		this.frameMod = Math.Max(1, frameMod);
-		switch (shakeType)
-		{
-			case GoShakeType.Scale: channel = TransformChannel.LocalScale; break;
-			case GoShakeType.Eulers: channel = useLocal ? TransformChannel.LocalEuler : TransformChannel.Euler; break;
-			default: channel = useLocal ? TransformChannel.LocalPosition : TransformChannel.Position; break;
-		}
+		channel = useLocal ? TransformChannel.LocalPosition : TransformChannel.Position;
 	}
 
 	internal override void Prepare(object target)
@@ -129,7 +124,9 @@ internal class ShakeTweenProperty : AbstractTweenProperty
 		}
 		frame++;
 		if (frame % frameMod != 0)
+		{
 			return;
+		}
 		float left = 1f - t;
 		Vector3 offset = new Vector3(
 			UnityEngine.Random.Range(-magnitude.x, magnitude.x) * left,
@@ -207,38 +204,52 @@ internal class ColorTweenProperty : AbstractTweenProperty
 		Color c = new Color(start.r + (end.r - start.r) * t, start.g + (end.g - start.g) * t,
 			start.b + (end.b - start.b) * t, start.a + (end.a - start.a) * t);
 		if (member is PropertyInfo p)
+		{
 			p.SetValue(target, c);
+		}
 		else
+		{
 			((FieldInfo)member).SetValue(target, c);
+		}
 	}
 
 	private Color Read()
 	{
 		if (member is PropertyInfo p)
+		{
 			return (Color)p.GetValue(target);
+		}
 		return (Color)((FieldInfo)member).GetValue(target);
 	}
 
 	private static MemberInfo Find(Type type, string name)
 	{
 		if (name == null)
+		{
 			return null;
+		}
 		lock (members)
 		{
 			MemberInfo found;
 			if (members.TryGetValue((type, name), out found))
+			{
 				return found;
+			}
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
 				PropertyInfo p = t.GetProperty(name, flags);
 				if (p != null && p.PropertyType == typeof(Color) && p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
+				{
 					found = p;
+				}
 				else
 				{
 					FieldInfo f = t.GetField(name, flags);
 					if (f != null && f.FieldType == typeof(Color) && !f.IsInitOnly)
+					{
 						found = f;
+					}
 				}
 			}
 			members[(type, name)] = found;

@@ -22,15 +22,5 @@ namespace PathologicalGames
 			}
 			set { byName[key] = value; }
 		}
-
-		public bool ContainsKey(string key)
-		{
-			return key != null && byName.ContainsKey(key);
-		}
-
-		public int Count
-		{
-			get { return byName.Count; }
-		}
 	}
 }

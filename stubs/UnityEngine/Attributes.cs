@@ -9,15 +9,12 @@ namespace UnityEngine
 	{
 	}
 
-	// Inspector hint for a field; keeps its text.
+	// Inspector hint for a field; no effect here.
 	[AttributeUsage(AttributeTargets.Field)]
 	public class TooltipAttribute : Attribute
 	{
-		public readonly string tooltip;
-
 		public TooltipAttribute(string tooltip)
 		{
-			this.tooltip = tooltip;
 		}
 	}
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return m_GameObject.tag; }
-			set { m_GameObject.tag = value; }
 		}
 
 		public Rigidbody rigidbody { get { return m_GameObject.GetComponent<Rigidbody>(); } }
@@ -44,29 +43,9 @@ namespace UnityEngine
 			return m_GameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return m_GameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
-		{
-			return m_GameObject.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return m_GameObject.GetComponents<T>();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return m_GameObject.GetComponentInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 
 		// Engine-held state Unity serializes (copied by Instantiate besides the public/[SerializeField] fields).
@@ -114,10 +93,6 @@ namespace UnityEngine
 		internal int listBits;         // which run lists hold it
 		internal Action updateCall, lateUpdateCall, fixedUpdateCall, guiCall;
 		internal List<Coroutine> coroutines;
-
-		public MonoBehaviour()
-		{
-		}
 
 		// Runs to the first yield at once; fails (null) when the object is not active in the scene, like Unity.
 		public Coroutine StartCoroutine(IEnumerator routine)

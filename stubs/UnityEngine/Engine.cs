@@ -143,34 +143,7 @@ namespace UnityEngine
 		// A scene object by name, active or not (depth first from the roots); null if none.
 		public static GameObject FindAny(string name)
 		{
-			List<GameObject> roots = Scene.roots;
-			for (int i = 0; i < roots.Count; i++)
-			{
-				GameObject found = FindAnyIn(roots[i], name);
-				if ((object)found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
-
-		private static GameObject FindAnyIn(GameObject go, string name)
-		{
-			if (go.name == name)
-			{
-				return go;
-			}
-			List<Transform> children = go.transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
-			{
-				GameObject found = FindAnyIn(children[i].m_GameObject, name);
-				if ((object)found != null)
-				{
-					return found;
-				}
-			}
-			return null;
+			return Scene.Walk(false, go => go.name == name);
 		}
 
 		// One editor gizmo pass: OnDrawGizmos and OnDrawGizmosSelected of every enabled behaviour in the scene.

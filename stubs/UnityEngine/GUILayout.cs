@@ -3,13 +3,11 @@ using System;
 
 namespace UnityEngine
 {
+	// Nothing is laid out, so an option keeps nothing.
 	public sealed class GUILayoutOption
 	{
-		public readonly float width;
-
-		internal GUILayoutOption(float width)
+		internal GUILayoutOption()
 		{
-			this.width = width;
 		}
 	}
 
@@ -25,7 +23,7 @@ namespace UnityEngine
 
 		public static GUILayoutOption Width(float width)
 		{
-			return new GUILayoutOption(width);
+			return new GUILayoutOption();
 		}
 
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)

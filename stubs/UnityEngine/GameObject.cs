@@ -83,18 +83,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			for (int i = 0; i < components.Count; i++)
-			{
-				if (type.IsInstanceOfType(components[i]))
-				{
-					return components[i];
-				}
-			}
-			return null;
-		}
-
 		// By class name (the class or any base class of the component).
 		public Component GetComponent(string type)
 		{
@@ -111,68 +99,11 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>()
-		{
-			List<T> found = new List<T>();
-			for (int i = 0; i < components.Count; i++)
-			{
-				if (components[i] is T c)
-				{
-					found.Add(c);
-				}
-			}
-			return found.ToArray();
-		}
-
 		// Itself and its children, depth first, only objects active in the hierarchy.
 		public T GetComponentInChildren<T>()
 		{
-			if (!activeCached)
-			{
-				return default(T);
-			}
-			T own = GetComponent<T>();
-			if (own != null)
-			{
-				return own;
-			}
-			List<Transform> children = m_Transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
-			{
-				T found = children[i].m_GameObject.GetComponentInChildren<T>();
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			List<T> found = new List<T>();
-			CollectInChildren(found, includeInactive);
-			return found.ToArray();
-		}
-
-		private void CollectInChildren<T>(List<T> found, bool includeInactive)
-		{
-			if (!includeInactive && !activeCached)
-			{
-				return;
-			}
-			for (int i = 0; i < components.Count; i++)
-			{
-				if (components[i] is T c)
-				{
-					found.Add(c);
-				}
-			}
-			List<Transform> children = m_Transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
-			{
-				children[i].m_GameObject.CollectInChildren(found, includeInactive);
-			}
+			GameObject holder = Scene.Walk(this, true, go => go.GetComponent<T>() != null);
+			return (object)holder != null ? holder.GetComponent<T>() : default(T);
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -206,38 +137,7 @@ namespace UnityEngine
 		// An active scene object by name, any depth.
 		public static GameObject Find(string name)
 		{
-			List<GameObject> roots = Scene.roots;
-			for (int i = 0; i < roots.Count; i++)
-			{
-				GameObject found = FindIn(roots[i], name);
-				if ((object)found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
-
-		private static GameObject FindIn(GameObject go, string name)
-		{
-			if (!go.activeCached || go.destroyed)
-			{
-				return null;
-			}
-			if (go.name == name)
-			{
-				return go;
-			}
-			List<Transform> children = go.m_Transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
-			{
-				GameObject found = FindIn(children[i].m_GameObject, name);
-				if ((object)found != null)
-				{
-					return found;
-				}
-			}
-			return null;
+			return Scene.Walk(true, go => go.name == name);
 		}
 	}
 }

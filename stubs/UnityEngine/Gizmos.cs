@@ -15,18 +15,12 @@ namespace UnityEngine
 
 		public static Color color
 		{
-			get { return current; }
 			set { current = value; }
 		}
 
 		public static void DrawCube(Vector3 center, Vector3 size)
 		{
 			Debug.Log("Gizmo cube at " + center + " size " + size + " color " + current);
-		}
-
-		public static void DrawWireCube(Vector3 center, Vector3 size)
-		{
-			Debug.Log("Gizmo wire cube at " + center + " size " + size + " color " + current);
 		}
 
 		public static void DrawLine(Vector3 from, Vector3 to)

@@ -126,42 +126,28 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
-			List<GameObject> roots = Scene.roots;
-			for (int i = 0; i < roots.Count; i++)
+			Scene.Walk(true, go =>
 			{
-				CollectOfType(roots[i], type, found);
-			}
+				if (type.IsInstanceOfType(go))
+				{
+					found.Add(go);
+				}
+				List<Component> comps = go.components;
+				for (int i = 0; i < comps.Count; i++)
+				{
+					if (type.IsInstanceOfType(comps[i]))
+					{
+						found.Add(comps[i]);
+					}
+				}
+				return false;
+			});
 			Object[] result = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
 			for (int i = 0; i < found.Count; i++)
 			{
 				result[i] = found[i];
 			}
 			return result;
-		}
-
-		private static void CollectOfType(GameObject go, Type type, List<Object> found)
-		{
-			if (!go.activeCached || go.destroyed)
-			{
-				return;
-			}
-			if (type.IsInstanceOfType(go))
-			{
-				found.Add(go);
-			}
-			List<Component> comps = go.components;
-			for (int i = 0; i < comps.Count; i++)
-			{
-				if (type.IsInstanceOfType(comps[i]))
-				{
-					found.Add(comps[i]);
-				}
-			}
-			List<Transform> children = go.transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
-			{
-				CollectOfType(children[i].m_GameObject, type, found);
-			}
 		}
 	}
 }

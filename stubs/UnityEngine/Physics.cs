@@ -7,21 +7,14 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force = 0,
-		Impulse = 1,
-		VelocityChange = 2,
 		Acceleration = 5
 	}
 
 	public struct RaycastHit
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_Point;
-		internal float m_Distance;
 
 		public Collider collider { get { return m_Collider; } }
-		public Vector3 point { get { return m_Point; } }
-		public float distance { get { return m_Distance; } }
-		public Transform transform { get { return (object)m_Collider == null ? null : m_Collider.transform; } }
 	}
 
 	// Simple physics in the fixed step: bodies move by their velocity, colliders are boxes (their bounds).
@@ -82,8 +75,6 @@ namespace UnityEngine
 					best = d;
 					hit = true;
 					hitInfo.m_Collider = all[i];
-					hitInfo.m_Distance = d;
-					hitInfo.m_Point = ray.GetPoint(d);
 				}
 			}
 			return hit;
@@ -182,43 +173,26 @@ namespace UnityEngine
 			{
 				outBodies.Clear();
 			}
-			List<GameObject> roots = Scene.roots;
-			for (int i = 0; i < roots.Count; i++)
+			Scene.Walk(true, go =>
 			{
-				CollectIn(roots[i], outColliders, outBodies);
-			}
-		}
-
-		private static void CollectIn(GameObject go, List<Collider> outColliders, List<Rigidbody> outBodies)
-		{
-			if (!go.activeCached || go.destroyed)
-			{
-				return;
-			}
-			List<Component> comps = go.components;
-			for (int i = 1; i < comps.Count; i++)
-			{
-				Component c = comps[i];
-				Collider col = c as Collider;
-				if ((object)col != null)
+				List<Component> comps = go.components;
+				for (int i = 1; i < comps.Count; i++)
 				{
-					if (col.m_Enabled)
+					Component c = comps[i];
+					Collider col = c as Collider;
+					if ((object)col != null)
 					{
 						outColliders.Add(col);
+						continue;
 					}
-					continue;
+					Rigidbody body = c as Rigidbody;
+					if ((object)body != null && outBodies != null)
+					{
+						outBodies.Add(body);
+					}
 				}
-				Rigidbody body = c as Rigidbody;
-				if ((object)body != null && outBodies != null)
-				{
-					outBodies.Add(body);
-				}
-			}
-			List<Transform> children = go.transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
-			{
-				CollectIn(children[i].m_GameObject, outColliders, outBodies);
-			}
+				return false;
+			});
 		}
 
 		internal static void Reset()
@@ -272,8 +246,8 @@ namespace UnityEngine
 			{
 				return;
 			}
-			Vector3 torque = new Vector3(x, y, z);
-			m_AngularVelocity = m_AngularVelocity + (mode == ForceMode.Force || mode == ForceMode.Acceleration ? torque * Time.fixedDeltaTime : torque);
+			// Force and Acceleration alike (mass 1): the torque times the fixed step.
+			m_AngularVelocity = m_AngularVelocity + new Vector3(x, y, z) * Time.fixedDeltaTime;
 		}
 
 		// Like Unity's default ForceMode.Force: velocity gains force * falloff * fixedDeltaTime, away from the
@@ -342,7 +316,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		internal bool m_IsTrigger;
-		internal bool m_Enabled = true;
 
 		public bool isTrigger
 		{
@@ -350,23 +323,17 @@ namespace UnityEngine
 			set { m_IsTrigger = value; }
 		}
 
-		public bool enabled
-		{
-			get { return m_Enabled; }
-			set { m_Enabled = value; }
-		}
-
 		public Bounds bounds
 		{
-			get
-			{
-				Transform t = transform;
-				Vector3 s = t.lossyScale;
-				Bounds b = new Bounds();
-				b.center = t.position;
-				b.size = WorldSize(new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
-				return b;
-			}
+			get { return WorldBounds(transform, this); }
+		}
+
+		// The shape's world size for the lossy scale (a unit box when shape is null), centred on the world position.
+		internal static Bounds WorldBounds(Transform t, Collider shape)
+		{
+			Vector3 s = t.lossyScale;
+			Vector3 absScale = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
+			return new Bounds(t.position, (object)shape != null ? shape.WorldSize(absScale) : absScale);
 		}
 
 		internal virtual Vector3 WorldSize(Vector3 absScale)
@@ -390,14 +357,12 @@ namespace UnityEngine
 
 		internal bool IsLive()
 		{
-			return !destroyed && m_Enabled && m_GameObject.inScene && m_GameObject.activeCached && !m_GameObject.destroyed;
+			return !destroyed && m_GameObject.inScene && m_GameObject.activeCached && !m_GameObject.destroyed;
 		}
 
 		internal override void CopyEngineState(Component source)
 		{
-			Collider src = (Collider)source;
-			m_IsTrigger = src.m_IsTrigger;
-			m_Enabled = src.m_Enabled;
+			m_IsTrigger = ((Collider)source).m_IsTrigger;
 		}
 	}
 

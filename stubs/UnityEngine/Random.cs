@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Random (Unity engine).
-using System;
 
 namespace UnityEngine
 {
@@ -7,18 +6,10 @@ namespace UnityEngine
 	public static class Random
 	{
 		private static System.Random rng = new System.Random();
-		private static int currentSeed = Environment.TickCount;
 
 		public static void InitState(int seed)
 		{
-			currentSeed = seed;
 			rng = new System.Random(seed);
-		}
-
-		public static int seed
-		{
-			get { return currentSeed; }
-			set { InitState(value); }
 		}
 
 		// 0..1, both ends included (24-bit steps, as a float can hold them exactly).
@@ -41,16 +32,6 @@ namespace UnityEngine
 				return min;
 			}
 			return rng.Next(min, max);
-		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				double angle = rng.NextDouble() * 2.0 * Math.PI;
-				double r = Math.Sqrt(value);
-				return new Vector2((float)(Math.Cos(angle) * r), (float)(Math.Sin(angle) * r));
-			}
 		}
 	}
 }

@@ -20,50 +20,15 @@ namespace UnityEngine
 			m_height = height;
 		}
 
-		public float x { get { return m_x; } set { m_x = value; } }
-		public float y { get { return m_y; } set { m_y = value; } }
-		public float width { get { return m_width; } set { m_width = value; } }
-		public float height { get { return m_height; } set { m_height = value; } }
+		public float xMin { get { return m_x; } }
+		public float xMax { get { return m_x + m_width; } }
+		public float yMin { get { return m_y; } }
+		public float yMax { get { return m_y + m_height; } }
 
-		public Vector2 position { get { return new Vector2(m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
-		public Vector2 size { get { return new Vector2(m_width, m_height); } set { m_width = value.x; m_height = value.y; } }
-		public Vector2 center { get { return new Vector2(m_x + m_width / 2f, m_y + m_height / 2f); } }
-
-		// Setting a min moves that edge and keeps the max; setting a max keeps the min.
-		public float xMin
+		public override bool Equals(object other)
 		{
-			get { return m_x; }
-			set { float max = xMax; m_x = value; m_width = max - m_x; }
+			return other is Rect r && m_x == r.m_x && m_y == r.m_y && m_width == r.m_width && m_height == r.m_height;
 		}
-		public float xMax
-		{
-			get { return m_x + m_width; }
-			set { m_width = value - m_x; }
-		}
-		public float yMin
-		{
-			get { return m_y; }
-			set { float max = yMax; m_y = value; m_height = max - m_y; }
-		}
-		public float yMax
-		{
-			get { return m_y + m_height; }
-			set { m_height = value - m_y; }
-		}
-
-		public bool Contains(Vector2 point)
-		{
-			return point.x >= Math.Min(xMin, xMax) && point.x < Math.Max(xMin, xMax)
-				&& point.y >= Math.Min(yMin, yMax) && point.y < Math.Max(yMin, yMax);
-		}
-
-		public static bool operator ==(Rect a, Rect b)
-		{
-			return a.m_x == b.m_x && a.m_y == b.m_y && a.m_width == b.m_width && a.m_height == b.m_height;
-		}
-		public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-
-		public override bool Equals(object other) { return other is Rect r && this == r; }
 		public override int GetHashCode() { return HashCode.Combine(m_x, m_y, m_width, m_height); }
 		public override string ToString()
 		{

@@ -23,11 +23,6 @@ namespace UnityEngine
 				}
 				return m_Material;
 			}
-			set
-			{
-				m_Material = value;
-				m_OwnsMaterial = false;
-			}
 		}
 
 		// Like Unity, the first get gives this renderer its own copy of the shared material.
@@ -44,27 +39,12 @@ namespace UnityEngine
 				}
 				return m_Material;
 			}
-			set
-			{
-				m_Material = value;
-				m_OwnsMaterial = true;
-			}
 		}
 
-		// The BoxCollider's size on the object if any, else a unit box; times the lossy scale, at the world position.
+		// The bounds of the BoxCollider on the object if any, else of a unit box.
 		public Bounds bounds
 		{
-			get
-			{
-				Transform t = transform;
-				BoxCollider box = m_GameObject.GetComponent<BoxCollider>();
-				Vector3 size = (object)box != null ? box.size : Vector3.one;
-				Vector3 s = t.lossyScale;
-				Bounds b = new Bounds();
-				b.center = t.position;
-				b.size = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z));
-				return b;
-			}
+			get { return Collider.WorldBounds(transform, m_GameObject.GetComponent<BoxCollider>()); }
 		}
 
 		internal override void CopyEngineState(Component source)
@@ -170,11 +150,6 @@ namespace UnityEngine
 			m_EndTime = Time.timeExact + duration;
 		}
 
-		public void Stop()
-		{
-			m_Playing = false;
-		}
-
 		public bool isPlaying
 		{
 			get
@@ -188,16 +163,11 @@ namespace UnityEngine
 		}
 	}
 
-	// Blend prints what it plays and remembers the last clip.
+	// Blend prints what it plays.
 	public class Animation : Behaviour
 	{
-		internal string lastClip;
-		internal float lastWeight;
-
 		public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
 		{
-			lastClip = animation;
-			lastWeight = targetWeight;
 			Debug.Log("Animation " + name + ": blend " + animation + " " + targetWeight.ToString(CultureInfo.InvariantCulture));
 		}
 	}
@@ -211,47 +181,21 @@ namespace UnityEngine
 			get
 			{
 				Camera first = null;
-				List<GameObject> roots = Scene.roots;
-				for (int i = 0; i < roots.Count; i++)
+				GameObject tagged = Scene.Walk(true, go =>
 				{
-					Camera tagged = FindCamera(roots[i], ref first);
-					if ((object)tagged != null)
+					Camera cam = go.GetComponent<Camera>();
+					if ((object)cam == null || !cam.enabled)
 					{
-						return tagged;
+						return false;
 					}
-				}
-				return first;
+					if ((object)first == null)
+					{
+						first = cam;
+					}
+					return go.tag == "MainCamera";
+				});
+				return (object)tagged != null ? tagged.GetComponent<Camera>() : first;
 			}
-		}
-
-		private static Camera FindCamera(GameObject go, ref Camera first)
-		{
-			if (!go.activeCached || go.destroyed)
-			{
-				return null;
-			}
-			Camera cam = go.GetComponent<Camera>();
-			if ((object)cam != null && cam.enabled)
-			{
-				if (go.tag == "MainCamera")
-				{
-					return cam;
-				}
-				if ((object)first == null)
-				{
-					first = cam;
-				}
-			}
-			List<Transform> children = go.transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
-			{
-				Camera found = FindCamera(children[i].m_GameObject, ref first);
-				if ((object)found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 
 		public Ray ScreenPointToRay(Vector3 position)

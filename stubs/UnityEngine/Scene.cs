@@ -113,42 +113,79 @@ namespace UnityEngine
 			listPool.Push(list);
 		}
 
-		private static void UpdateFlags(GameObject go)
+		// Depth first from go, itself first, until visit returns true (that object is returned). With activeOnly an
+		// object not active in the hierarchy is skipped with its children.
+		internal static GameObject Walk(GameObject go, bool activeOnly, Func<GameObject, bool> visit)
 		{
-			Transform p = go.transform.m_Parent;
-			if ((object)p == null)
+			if (activeOnly && (!go.activeCached || go.destroyed))
 			{
-				go.inScene = go.isSceneRoot;
-				go.activeCached = go.m_ActiveSelf;
+				return null;
 			}
-			else
+			if (visit(go))
 			{
-				go.inScene = p.m_GameObject.inScene;
-				go.activeCached = go.m_ActiveSelf && p.m_GameObject.activeCached;
+				return go;
 			}
 			List<Transform> children = go.transform.m_Children;
 			for (int i = 0; i < children.Count; i++)
 			{
-				UpdateFlags(children[i].m_GameObject);
-			}
-		}
-
-		private static void CollectBehaviours(GameObject go, List<MonoBehaviour> list)
-		{
-			List<Component> comps = go.components;
-			for (int i = 1; i < comps.Count; i++)
-			{
-				MonoBehaviour b = comps[i] as MonoBehaviour;
-				if ((object)b != null)
+				GameObject found = Walk(children[i].m_GameObject, activeOnly, visit);
+				if ((object)found != null)
 				{
-					list.Add(b);
+					return found;
 				}
 			}
-			List<Transform> children = go.transform.m_Children;
-			for (int i = 0; i < children.Count; i++)
+			return null;
+		}
+
+		// The same over the whole scene, root by root.
+		internal static GameObject Walk(bool activeOnly, Func<GameObject, bool> visit)
+		{
+			for (int i = 0; i < roots.Count; i++)
 			{
-				CollectBehaviours(children[i].m_GameObject, list);
+				GameObject found = Walk(roots[i], activeOnly, visit);
+				if ((object)found != null)
+				{
+					return found;
+				}
 			}
+			return null;
+		}
+
+		// Parents come before their children, so each object reads its parent's new flags.
+		private static void UpdateFlags(GameObject root)
+		{
+			Walk(root, false, go =>
+			{
+				Transform p = go.transform.m_Parent;
+				if ((object)p == null)
+				{
+					go.inScene = go.isSceneRoot;
+					go.activeCached = go.m_ActiveSelf;
+				}
+				else
+				{
+					go.inScene = p.m_GameObject.inScene;
+					go.activeCached = go.m_ActiveSelf && p.m_GameObject.activeCached;
+				}
+				return false;
+			});
+		}
+
+		private static void CollectBehaviours(GameObject root, List<MonoBehaviour> list)
+		{
+			Walk(root, false, go =>
+			{
+				List<Component> comps = go.components;
+				for (int i = 1; i < comps.Count; i++)
+				{
+					MonoBehaviour b = comps[i] as MonoBehaviour;
+					if ((object)b != null)
+					{
+						list.Add(b);
+					}
+				}
+				return false;
+			});
 		}
 
 		private static bool IsLive(MonoBehaviour b)
@@ -290,10 +327,9 @@ namespace UnityEngine
 		internal static void DrawGizmos()
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			GameObject[] snapshot = roots.ToArray();
-			for (int i = 0; i < snapshot.Length; i++)
+			for (int i = 0; i < roots.Count; i++)
 			{
-				CollectBehaviours(snapshot[i], list);
+				CollectBehaviours(roots[i], list);
 			}
 			for (int i = 0; i < list.Count; i++)
 			{

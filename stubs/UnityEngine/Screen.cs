@@ -3,12 +3,12 @@ using System;
 
 namespace UnityEngine
 {
-	// Keeps the resolution asked for; the game's world is 800 x 480.
+	// Keeps the resolution asked for.
 	public static class Screen
 	{
-		public static int width { get; private set; } = 800;
-		public static int height { get; private set; } = 480;
-		public static bool fullScreen { get; set; } = true;
+		public static int width { get; private set; }
+		public static int height { get; private set; }
+		public static bool fullScreen { get; private set; }
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{

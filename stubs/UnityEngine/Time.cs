@@ -15,11 +15,11 @@ namespace UnityEngine
 		private static float scale = 1f;
 		private static float delta = (float)FrameSeconds;
 		private static float unscaledDelta = (float)FrameSeconds;
-		private static float fixedDelta = 0.02f;
+		private const float FixedDelta = 0.02f;
 
 		// Inside FixedUpdate these answer the fixed step, like Unity.
 		public static float time { get { return (float)(inFixedStep ? fixedTimeExact : timeExact); } }
-		public static float deltaTime { get { return inFixedStep ? fixedDelta : delta; } }
+		public static float deltaTime { get { return inFixedStep ? FixedDelta : delta; } }
 		public static float unscaledDeltaTime { get { return unscaledDelta; } }
 
 		public static float timeScale
@@ -30,8 +30,7 @@ namespace UnityEngine
 
 		public static float fixedDeltaTime
 		{
-			get { return fixedDelta; }
-			set { fixedDelta = value > 0f ? value : 0.02f; }
+			get { return FixedDelta; }
 		}
 
 		// Starts a frame: advances game time by the frame step times timeScale.
@@ -47,7 +46,7 @@ namespace UnityEngine
 		// True (and advances the fixed clock) while another fixed step is due this frame.
 		internal static bool NextFixedStep()
 		{
-			double step = Math.Round((double)fixedDelta, 7);
+			double step = Math.Round((double)FixedDelta, 7);
 			if (fixedAccumulator + 1e-9 < step)
 			{
 				return false;
@@ -66,7 +65,6 @@ namespace UnityEngine
 			scale = 1f;
 			delta = (float)FrameSeconds;
 			unscaledDelta = (float)FrameSeconds;
-			fixedDelta = 0.02f;
 		}
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 public class tk2dBaseSprite : MonoBehaviour
 {
 	// Placeholder size of the sprite's art at scale 1 (there is no art), used by GetBounds.
-	public Vector2 size = new Vector2(64f, 64f);
+	private static readonly Vector2 PlaceholderSize = new Vector2(64f, 64f);
 
 	[SerializeField] private string _spriteName;
 	[SerializeField] private tk2dSpriteCollectionData _collection;
@@ -44,10 +44,10 @@ public class tk2dBaseSprite : MonoBehaviour
 		return SetSprite(_collection, spriteName);
 	}
 
-	// Switches to the named sprite of the collection; an unknown name keeps the current sprite and returns false.
+	// Switches to the named sprite of the collection; an empty name keeps the current sprite and returns false.
 	public bool SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
 	{
-		if (string.IsNullOrEmpty(spriteName) || (newCollection != null && !newCollection.HasSprite(spriteName)))
+		if (string.IsNullOrEmpty(spriteName))
 		{
 			Debug.LogWarning("SetSprite - sprite not found: '" + spriteName + "' on " + name);
 			return false;
@@ -60,7 +60,7 @@ public class tk2dBaseSprite : MonoBehaviour
 	// Size at scale 1; the sliced sprite uses its dimensions.
 	protected virtual Vector2 UnscaledSize
 	{
-		get { return size; }
+		get { return PlaceholderSize; }
 	}
 
 	// Local-space box centred on the object's origin: the size times the sprite scale (a flip does not turn it inside out).

@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class tk2dCamera : MonoBehaviour
 {
-	// Visible area as the game reads it: x 0..800, yMin 480 (top), yMax 0 (bottom). The player may set another.
-	public Rect screenExtents = new Rect(0f, 480f, 800f, -480f);
+	// Visible area as the game reads it (xMin, xMax, yMin at the top, yMax at the bottom); the player sets it.
+	public Rect screenExtents;
 
 	public Rect ScreenExtents
 	{

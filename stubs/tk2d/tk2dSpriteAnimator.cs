@@ -5,7 +5,6 @@ using UnityEngine;
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
-	public bool playAutomatically;
 
 	// Raised when a clip that does not loop has shown its last frame for one frame's time.
 	public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
@@ -39,13 +38,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		get { return currentClip; }
 	}
 
-	public bool Playing
-	{
-		get { return playing && !paused; }
-	}
-
 	// Index of the frame shown in the current clip.
-	public int CurrentFrame
+	private int CurrentFrame
 	{
 		get
 		{
@@ -106,14 +100,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public void Pause()
 	{
 		paused = true;
-	}
-
-	private void Start()
-	{
-		if (playAutomatically && currentClip == null)
-		{
-			Play(DefaultClip);
-		}
 	}
 
 	private void Update()
