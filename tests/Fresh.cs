@@ -30,7 +30,7 @@ internal static class Fresh
 	/// <summary>Starts the game through the player, as `dotnet run --project player` does.</summary>
 	internal static void StartPlayer(int seed = 1, string saveFolder = null)
 	{
-		string folder = Reset(seed);
+		Reset(seed);
 		if (saveFolder != null)
 			ES2.Folder = saveFolder;
 		Startup.Start(seed);
