@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using BunnyBonker;
 
@@ -14,6 +16,13 @@ using BunnyBonker;
 /// </summary>
 internal static class Commands
 {
+	/// <summary>
+	/// The least real time a game second takes (0: unpaced, as the tests drive it). In Unity a game
+	/// second is a real one, so the game's worker threads (ScoreManager's loader and saver) finish
+	/// long before a person can press on; the player keeps frames from running far ahead of them.
+	/// </summary>
+	internal static double RealSecondsPerGameSecond;
+
 	internal static void Run(TextReader input)
 	{
 		string line;
@@ -36,7 +45,7 @@ internal static class Commands
 			case "wait":
 				float seconds;
 				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-					Engine.Run(seconds);
+					Wait(seconds);
 				else
 					Console.WriteLine("wait needs a number of seconds");
 				break;
@@ -62,6 +71,20 @@ internal static class Commands
 				break;
 		}
 		return true;
+	}
+
+	/// <summary>Runs the frames of that many seconds, at most as far ahead of real time as the pace allows.</summary>
+	static void Wait(float seconds)
+	{
+		int frames = (int)Math.Round(seconds * 60.0);
+		Stopwatch clock = Stopwatch.StartNew();
+		for (int i = 1; i <= frames; i++)
+		{
+			Engine.Step(1);
+			double ahead = i / 60.0 * RealSecondsPerGameSecond - clock.Elapsed.TotalSeconds;
+			if (ahead > 0.005)
+				Thread.Sleep(TimeSpan.FromSeconds(ahead));
+		}
 	}
 
 	/// <summary>Presses the active UI item on the active object of that name.</summary>

@@ -14,6 +14,7 @@ internal static class Program
 		if (args.Length == 0 || !int.TryParse(args[0], out seed))
 			seed = Environment.TickCount;
 		Startup.Start(seed);
+		Commands.RealSecondsPerGameSecond = 0.05;
 		Commands.Run(Console.In);
 		return 0;
 	}
