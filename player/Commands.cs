@@ -11,8 +11,8 @@ using UnityEngine;
 using BunnyBonker;
 
 /// <summary>
-/// A person's commands, one a line: wait SECONDS, click NAME, tap KIND, screen, show NAME, gizmos,
-/// quit. An unknown command or name says so and goes on.
+/// A person's commands, one a line: wait SECONDS, click NAME, tap KIND, slide VALUE, screen, show NAME,
+/// gizmos, quit. An unknown command or name says so and goes on.
 /// </summary>
 internal static class Commands
 {
@@ -54,6 +54,13 @@ internal static class Commands
 				break;
 			case "tap":
 				Tap(arg);
+				break;
+			case "slide":
+				float value;
+				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+					Slide(value);
+				else
+					Console.WriteLine("slide needs a number");
 				break;
 			case "screen":
 				Screen();
@@ -106,7 +113,7 @@ internal static class Commands
 	/// <summary>
 	/// Presses the hit zone of the oldest live spawned object of that class (or, for scenery, the
 	/// first one in the scene): the first active UI item among its fields, else in its children;
-	/// one whose zone a carrier covers is passed over.
+	/// one that a finger at its point does not reach first is passed over.
 	/// </summary>
 	internal static bool Tap(string kind)
 	{
@@ -117,7 +124,7 @@ internal static class Commands
 			if (c == null || !c.gameObject.activeInHierarchy || !IsKind(c.GetType(), kind))
 				continue;
 			tk2dUIItem item = HitZone(c);
-			if (item != null && !Covered(c, item) && item.Press())
+			if (item != null && Reached(item) && item.Press())
 			{
 				FingerGestures.Tap(item.transform.position);
 				Engine.Step(1);
@@ -139,19 +146,41 @@ internal static class Commands
 	}
 
 	/// <summary>
-	/// True when the object rides another spawned object whose zone lies in front of its own (a
-	/// rocket's load zone over its rider): a finger there presses the carrier, not the rider.
+	/// True when a finger at the item's point reaches it first: no other active item whose touch zone
+	/// (its collider) holds that point lies in front of it (lower z is nearer), as the pause menu's
+	/// background lies over the game and a rocket's load zone over its rider.
 	/// </summary>
-	static bool Covered(Component c, tk2dUIItem item)
+	static bool Reached(tk2dUIItem item)
 	{
-		for (Transform t = c.transform.parent; t != null; t = t.parent)
+		Vector3 p = item.transform.position;
+		foreach (tk2dUIItem other in UnityEngine.Object.FindObjectsOfType(typeof(tk2dUIItem)))
 		{
-			Spawnable carrier = t.GetComponent<Spawnable>();
-			tk2dUIItem zone = carrier == null ? null : HitZone(carrier);
-			if (zone != null && zone.transform.position.z < item.transform.position.z)
-				return true;
+			Collider zone = other.GetComponent<Collider>();
+			if (other == item || !other.enabled || zone == null)
+				continue;
+			Bounds b = zone.bounds;
+			if (p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y && b.min.z < Front(item))
+				return false;
 		}
-		return false;
+		return true;
+	}
+
+	static float Front(tk2dUIItem item)
+	{
+		Collider zone = item.GetComponent<Collider>();
+		return zone == null ? item.transform.position.z : zone.bounds.min.z;
+	}
+
+	/// <summary>A finger drags the OnGUI slider on screen to the value (the slider holds it to its ends).</summary>
+	static void Slide(float value)
+	{
+		GUILayout.nextSliderValue = value;
+		Engine.Step(1);
+		if (GUILayout.nextSliderValue.HasValue)
+		{
+			GUILayout.nextSliderValue = null;
+			Console.WriteLine("No slider on screen");
+		}
 	}
 
 	static tk2dUIItem HitZone(Component c)
@@ -187,7 +216,10 @@ internal static class Commands
 			&& p.y >= Mathf.Min(extents.yMin, extents.yMax) - 1 && p.y <= Mathf.Max(extents.yMin, extents.yMax) + 1;
 	}
 
-	/// <summary>The object's world position, scale, rotation, active flag, sprite, color and text.</summary>
+	/// <summary>
+	/// The object's world position, scale, rotation, active flag, sprite, color and text; a clip region
+	/// its material carries.
+	/// </summary>
 	internal static void Show(string name)
 	{
 		GameObject go = Engine.FindAny(name);
@@ -211,6 +243,10 @@ internal static class Commands
 		Renderer renderer = go.GetComponent<Renderer>();
 		if (sprite == null && renderer != null)
 			line += " material color " + renderer.sharedMaterial.color;
+		Vector4 clip = renderer == null ? Vector4.zero : renderer.sharedMaterial.GetVector("_ClipRegion");
+		if (clip != Vector4.zero)
+			line += " clip (" + string.Join(", ", new[] { clip.x, clip.y, clip.z, clip.w }
+				.Select(v => v.ToString("0.#####;-0.#####;0", CultureInfo.InvariantCulture))) + ")";
 		TextMesh mesh = go.GetComponent<TextMesh>();
 		if (mesh != null)
 			line += " text \"" + mesh.text + "\"";

@@ -78,7 +78,11 @@ internal static class HudResources
 
 		// Pause menu, moved to the screen centre; hidden until the game is paused.
 		hud.pauseMenuRoot = Build.Obj("Hud_PauseMenu", root);
-		Build.Sprite(hud.pauseMenuRoot, "Hud_PauseBackground", "pause_background");
+		// A modal background: its touch zone covers the screen and what sticks out past its edges, in
+		// front of every layer of the game.
+		tk2dSprite background = Build.Sprite(hud.pauseMenuRoot, "Hud_PauseBackground", "pause_background");
+		Build.Add<tk2dUIItem>(background.gameObject);
+		Build.Box(background.gameObject, 2400, 1440).size = new Vector3(2400, 1440, 4000);
 		Build.Text(hud.pauseMenuRoot, "Hud_PauseTitle", "PAUSED", 0, 120);
 		hud.resume = MenuButton(hud.pauseMenuRoot, "Hud_Resume", "RESUME", 60);
 		hud.retry = MenuButton(hud.pauseMenuRoot, "Hud_Retry", "RETRY", 0);

@@ -37,7 +37,7 @@ internal static class MenuScene
 		manager.achievement = AchievementPanel(menuRoot);
 		manager.loading = Loading(menuRoot);
 		manager.about = About(menuRoot);
-		Scenery.Menu(root);
+		Scenery.Menu(root, manager.mainmenu);
 		return root;
 	}
 

@@ -125,8 +125,9 @@ internal static class PoolResources
 		rocket.zoneHit_Rocket = Build.Add<tk2dUIItem>(Build.Obj("ZoneHit_Rocket", rocket.scalingNode, 0, 0, -10));
 		// Only the rider goes under the hook: the rocket counts its children to know if it has one.
 		rocket.hookEntity = Build.Obj("HookEntity", go, 0, 40, -5);
-		// In front of the rider's own zone: a tap on a rider opens the belt.
+		// Its zone lies in front of the rider's own: a tap on a rider opens the belt.
 		rocket.zoneHit_Load = Build.Add<tk2dUIItem>(Build.Obj("ZoneHit_Load", go, 0, 60, -30));
+		Build.Box(rocket.zoneHit_Load.gameObject, 100, 100);
 		return go;
 	}
 

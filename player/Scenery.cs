@@ -13,11 +13,14 @@ using Make = global::Build;
 /// </summary>
 internal static class Scenery
 {
-	/// <summary>The menu's sky, and the menu scene kept through level loads.</summary>
-	internal static void Menu(GameObject root)
+	/// <summary>
+	/// The menu's sky, on the main menu: it leaves with the menus when a chapter is chosen (MenuManager
+	/// hides the panel left behind) and comes back with them. The menu scene is kept through level loads.
+	/// </summary>
+	internal static void Menu(GameObject root, GameObject mainMenu)
 	{
 		Make.Add<DontDestroyOnLoad>(root);
-		CloudSpawner sky = Clouds(root, "Menu_Sky", 8, 200, 900);
+		CloudSpawner sky = Clouds(mainMenu, "Menu_Sky", 8, 200, 900);
 		sky.useTint = true;
 		sky.tint1 = new Color(0.9f, 0.95f, 1f, 1f);
 	}

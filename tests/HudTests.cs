@@ -33,10 +33,12 @@ public class HudTests
 		float time = Time.time;
 		int second = Second();
 		int spawned = Spawner.GetSpawned().Count;
+		int score = ScoreManager.Instance.GetLevelScore();
 		Transform[] moving = Go._tweens.Select(t => t.target).OfType<Transform>().ToArray();
 		Vector3[] where = moving.Select(t => t.position).ToArray();
 
-		string paused = Play.Run("click Hud_Pause", "wait 3", "screen");
+		// The pause menu's background covers the game: taps reach no bunny or payload.
+		string paused = Play.Run("click Hud_Pause", "wait 3", "tap Bunny", "tap PayLoad", "screen");
 
 		Assert.Contains("PAUSED", paused);
 		Assert.Equal(time, Time.time);
@@ -44,9 +46,12 @@ public class HudTests
 		Assert.Equal(where, moving.Select(t => t.position).ToArray());
 		Assert.Equal(second, Second());
 		Assert.Equal(spawned, Spawner.GetSpawned().Count);
+		Assert.Contains("Nothing to tap: Bunny", paused);
+		Assert.Contains("Nothing to tap: PayLoad", paused);
+		Assert.Equal(score, ScoreManager.Instance.GetLevelScore());
 		Assert.Equal(0f, Volume("Music"));
 
-		Play.Run("click Hud_Resume", "wait 1");
+		Assert.DoesNotContain("Nothing to tap", Play.Run("click Hud_Resume", "wait 1", "tap Bunny"));
 		Assert.False(HudManager.Instance.pauseMenuRoot.activeSelf);
 		Assert.Equal(1f, Volume("Music"));
 		Assert.Equal(second - 1, Second());

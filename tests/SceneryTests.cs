@@ -39,7 +39,9 @@ public class SceneryTests
 		Assert.InRange(sky.childCount, 8, 9);
 		Assert.Null(Engine.FindAny("Cloud011"));
 
+		// The menu's sky leaves with the menus when a chapter starts.
 		Play.Run("click Button_Play", "wait 1", "click Button_Savannah", "wait 3");
+		Assert.False(sky.gameObject.activeInHierarchy);
 		Color early = Find("Savannah_Clouds").GetChild(0).GetComponent<tk2dSprite>().color;
 		Play.Run("wait 45");
 		Color late = Find("Savannah_Clouds").GetChild(0).GetComponent<tk2dSprite>().color;
@@ -175,12 +177,12 @@ public class SceneryTests
 		Near(1 / 90f, region.y, 1e-4f);
 		Near(0, region.w, 1e-4f);
 
-		GUILayout.nextSliderValue = 0.5f;
-		Engine.Step(2);
+		Assert.Contains("clip (0.06667, 0.02222, 0, 1)", Play.Run("slide 0.5", "wait 0.2", "show Sea_Lighthouse"));
 		Assert.Equal(0.5f, pole.GetComponent<BarbersPoleClipper>().revealFraction);
-		region = material.GetVector("_ClipRegion");
-		Near(1 / 45f, region.y, 1e-4f);
-		Near(1, region.w, 1e-3f);
+		// The slider holds a drag past its end to the end.
+		Play.Run("slide 7", "wait 0.2");
+		Assert.Equal(1f, pole.GetComponent<BarbersPoleClipper>().revealFraction);
+		Near(1 / 90f, material.GetVector("_ClipRegion").y, 1e-4f);
 	}
 
 	[Fact]

@@ -19,8 +19,8 @@ public class SpaceTests
 	[Fact]
 	public void RocketsCarryBunniesUpATapFreesTheRiderAndTheScorePanelEndsTheLevel()
 	{
-		// Seed 3: the first rider carries a payload and one rider throws (each is left to chance).
-		Play.Start(3);
+		// Seed 30: the first rider carries a payload and one rider throws (each is left to chance).
+		Play.Start(30);
 		Play.Run("wait 1", "click Button_Play", "wait 1", "click Button_Space", "wait 7");
 
 		Rocket[] rockets = Rockets();
