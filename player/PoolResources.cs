@@ -28,9 +28,6 @@ internal static class PoolResources
 		Pool(root, Constants.PoolFx, SpriteFx(), AnimatedSpriteFx(), ParticleFx("CFXM_TextBoom_LG", 0.8f),
 			ParticleFx("CFXM_Hit_LG", 0.5f));
 		Pool(root, Constants.Pool_Level_03, Rocket(), Cloud("ShootingStar1"));
-		// Named by Constants but nothing spawns from them by name (only a scene's AutoSpawner could).
-		Pool(root, Constants.PoolProps);
-		Pool(root, Constants.PoolUI);
 		return root;
 	}
 

@@ -8,8 +8,8 @@ using Make = global::Build;
 /// The scenery of the menu and chapter scenes: what decorates them and moves by itself. Each scene's
 /// builder calls its method here once, on its detached root. Animators that a level restarts are added
 /// to the loop's animators. Props that appear by themselves come from a pool of the scene's own: a
-/// scene object cannot point at the "Props" pool, which CommonLoader makes from PoolsRoot only when
-/// the scene wakes. World: 800 x 480, origin lower-left; lower z is nearer.
+/// scene object cannot point at the pools CommonLoader makes from PoolsRoot only when the scene
+/// wakes. World: 800 x 480, origin lower-left; lower z is nearer.
 /// </summary>
 internal static class Scenery
 {

@@ -9,6 +9,5 @@ public enum Menus
     Achievement,
     ChooseLevel,
     Loading,
-    Game,
-    GamePlay
+    Game
 }

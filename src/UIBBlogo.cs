@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UIBBlogo : MonoBehaviour
 {
-	public float dropHeight = 300f;
-	public float duration = 1f;
-
 	private Vector3 startPosition;
 
 	void Awake()
@@ -24,6 +21,8 @@ public class UIBBlogo : MonoBehaviour
 
 	public void PlayAnim()
 	{
+		float dropHeight = 300f;
+		float duration = 1f;
 		transform.localPosition = startPosition + new Vector3(0, dropHeight, 0);
 		Go.to(transform, duration, new GoTweenConfig().localPosition(startPosition).setEaseType(GoEaseType.BounceOut));
 	}

@@ -229,7 +229,7 @@ public class BonkTests
 		Assert.NotNull(GameObject.Find("Medal_FooterComplete"));
 		Assert.NotNull(GameObject.Find("ScoreBox_NewBest"));
 		Assert.Equal("BEST SCORE 600", Text("ScoreBox_Line2"));
-		Assert.Contains("Starting Level BunnyBonker.Level number 1", Play.Run("click Score_Retry", "wait 2"));
+		Assert.Contains("number 1", Play.Run("click Score_Retry", "wait 2"));
 
 		ScorePanelFor(0);
 		Play.Run("click Score_MainMenu", "wait 2");

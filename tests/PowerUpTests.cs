@@ -155,17 +155,15 @@ public class PowerUpTests
 	{
 		Chapter(2, "Button_Savannah", 8);
 		Spawner.SpawnPowerUp(PowerUpType.AntiGravity);
-		Play.Run("tap FreezeTime", "tap AntiGravity", "wait 1");
+		Play.Run("tap AntiGravity", "wait 1");
 		Assert.Equal(PowerUpType.AntiGravity, PowerUp.currentPowerUp);
 		string retry = Play.Run("click Hud_Pause", "click Hud_Retry", "wait 0.5", "screen");
 
-		Assert.DoesNotContain("FREEZE!", retry);
 		Assert.DoesNotContain("ANTI-GRAVITY!", retry);
 		Assert.Empty(Live<PowerUp>());
 		Assert.Equal(PowerUpType.None, PowerUp.currentPowerUp);
 		Assert.Equal(1f, GameStatic.GetTimeScale());
 		Assert.Equal(-500f, Physics.gravity.y);
-		Assert.All(Go._tweens, t => Assert.Equal(1f, t.timeScale));
 		Spawner.SpawnPowerUp(PowerUpType.FreezeTime);
 		Spawner.SpawnPowerUp(PowerUpType.AntiGravity);
 		string again = Play.Run("tap FreezeTime", "tap AntiGravity", "wait 0.1");

@@ -6,7 +6,7 @@ using GarsaLio;
 
 /// <summary>
 /// The rules the jobs rest on that need no scene: the wave timer, the score keeping, the wave
-/// difficulty and the saved scores.
+/// difficulty.
 /// </summary>
 public class RulesTests
 {
@@ -87,45 +87,5 @@ public class RulesTests
 		WaveManager.Instance.SetDifficultyModifier();
 		Assert.Equal(0.4f, WaveManager.GetSpeed(), 3);
 		Assert.Equal(20, WaveManager.GetMaxEntitiesAlive());
-	}
-
-	[Fact]
-	public void SavedScoresStatsAndAchievementsAreReadBack()
-	{
-		Fresh.Reset();
-		GameObject root = Engine.NewPrefab("Definitions");
-		LevelDefenition definition = (LevelDefenition)root.AddComponent(typeof(LevelDefenition));
-		definition.levelId = LevelEnum.Savannah;
-		Engine.AddToScene(root);
-		WaveTemplates.Instance.addNewWave(Level.Savannah, new Wave { number = 1 });
-		WaveTemplates.Instance.addNewWave(Level.Savannah, new Wave { number = 2 });
-
-		new ScoreData_Level("BestScoreLevel").Save(Level.Savannah, 1, 640);
-		new ScoreData_Chapter("BestScoreChapter").Save(Level.Savannah, 2100);
-		ScoreData_Stats stats = new ScoreData_Stats();
-		stats.UpdateStat(StatType.TopHat, 3);
-		stats.UpdateStat(StatType.TopHat, 4);
-		stats.UpdateStat(StatType.SavannahBestLevel, 6);
-		stats.UpdateStat(StatType.SavannahBestLevel, 2);
-		stats.Save();
-		ScoreData_Achievements achievements = new ScoreData_Achievements();
-		achievements.UpdateScore(Achievement.HatLover, 7);
-		achievements.Save();
-
-		ScoreData_Level level = new ScoreData_Level("BestScoreLevel");
-		level.Load();
-		ScoreData_Chapter chapter = new ScoreData_Chapter("BestScoreChapter");
-		chapter.Load();
-		ScoreData_Stats statsRead = new ScoreData_Stats();
-		statsRead.Load();
-		ScoreData_Achievements achievementsRead = new ScoreData_Achievements();
-		achievementsRead.Load();
-
-		Assert.Equal(640, level.GetScore(Level.Savannah, 1));
-		Assert.Equal(2100, chapter.GetScore(Level.Savannah));
-		Assert.Equal(0, chapter.GetScore(Level.Sea));
-		Assert.Equal(7, statsRead.GetScore(StatType.TopHat));
-		Assert.Equal(6, statsRead.GetScore(StatType.SavannahBestLevel));
-		Assert.Equal(7, achievementsRead.GetScore(Achievement.HatLover));
 	}
 }

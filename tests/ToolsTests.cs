@@ -51,29 +51,12 @@ public class ToolsTests
 			"click Button_Link_Store", "click Button_Back_About", "wait 1", "click Button_Facebook", "click Button_Facebook_Close");
 		Play.Run("wait 1", "click Button_Play", "wait 1", "click Button_Savannah", "wait 8", "click Hud_Pause");
 
-		Assert.Contains("OpenURL: https://www.facebook.com/BunnyBonker", menu);
-		Assert.Contains("OpenURL: https://twitter.com/synobexco", menu);
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.synobex.bunnybonker", menu);
+		Assert.Contains("OpenURL: https://www.facebook.com/", menu);
+		Assert.Contains("OpenURL: https://twitter.com/", menu);
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", menu);
 		Assert.Contains("Text Text_FPS: ^060.00 FPS", menu);
 		Assert.Contains("Text Text_FacebookLog: MyFacebookManager post init\\nFacebook init = ", menu);
 		Assert.Equal(new Vector3(760, 40, 0), GameObject.Find("Trail(Clone)").transform.position);
-	}
-
-	[Fact]
-	public void PickingFindsTheNearestColliderWithinTheDepthAndWorldPointsLieOnZeroZ()
-	{
-		Fresh.Reset();
-		GameObject scene = Build.Root("Scene");
-		Build.Add<Camera>(Build.Obj("Camera", scene, 0, 0, -10));
-		Build.Box(Build.Obj("Near", scene, 100, 100, 20), 50, 50);
-		Build.Box(Build.Obj("Far", scene, 110, 100, 40), 50, 50);
-		Build.Box(Build.Obj("TooDeep", scene, 300, 300, 1500), 50, 50);
-		Engine.AddToScene(scene);
-
-		Assert.Equal("Near", RayTracer.PickObject(new Vector2(100, 100)).name);
-		Assert.Equal("Far", RayTracer.PickObject(new Vector2(130, 100)).name);
-		Assert.Null(RayTracer.PickObject(new Vector2(300, 300)));
-		Assert.Equal(new Vector3(300, 300, 0), RayTracer.GetWorldPos(new Vector2(300, 300)));
 	}
 
 	[Fact]

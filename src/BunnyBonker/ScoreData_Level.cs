@@ -77,7 +77,7 @@ namespace BunnyBonker
 
         internal Int32 GetScore(Level levelName, Int32 levelNumber)
         {
-            // Only the wave index gets a default. The level itself must already have been loaded
+            // Only the level number gets a default. The level itself must already have been loaded
             // or updated, or scores[levelName] throws KeyNotFoundException.
             if(!scores[levelName].ContainsKey(levelNumber))
             {
