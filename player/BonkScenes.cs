@@ -31,7 +31,7 @@ internal static class BonkScenes
 
 	internal static GameObject Savannah()
 	{
-		GameObject root = Chapter(Level.Savannah.GetName(), LevelEnum.Savannah,
+		GameObject root = Chapter(LevelEnum.Savannah,
 			new Row("SpawnHook_Front", 70, 10, 1.0f, 90, 210, 320),
 			new Row("SpawnHook_Bush", 100, 20, 0.9f, 80, 205, 290),
 			new Row("SpawnHook_Middle", 125, 30, 0.8f, 70, 200, 260),
@@ -47,11 +47,11 @@ internal static class BonkScenes
 		};
 
 		// The sun's rays sway, a plane crosses the sky from off screen, a butterfly flutters about.
-		Animator_Rotate sun = Build.Add<Animator_Rotate>(Deco(root, "Sun", "Savannah_Sun", 690, 410, 90));
+		Animator_Rotate sun = Build.Add<Animator_Rotate>(Build.Sprite(root, "Sun", "Savannah_Sun", 690, 410, 90).gameObject);
 		Simple(sun, 0, 0, 12, 3f, GoEaseType.QuadInOut, 0, true, false);
-		Animator_Translate plane = Build.Add<Animator_Translate>(Deco(root, "Plane", "Savannah_Plane", -120, 380, 80));
+		Animator_Translate plane = Build.Add<Animator_Translate>(Build.Sprite(root, "Plane", "Savannah_Plane", -120, 380, 80).gameObject);
 		Simple(plane, 1040, 20, 0, 14f, GoEaseType.Linear, 2f, false, true);
-		Animator_Wobble butterfly = Build.Add<Animator_Wobble>(Deco(root, "Butterfly", "Savannah_Butterfly", 150, 230, 5));
+		Animator_Wobble butterfly = Build.Add<Animator_Wobble>(Build.Sprite(root, "Butterfly", "Savannah_Butterfly", 150, 230, 5).gameObject);
 		Wobble(butterfly, 30, 20, 10, 8);
 		loop.animators = new Animator[] { sun, plane, butterfly };
 		Scenery.Savannah(root);
@@ -60,7 +60,7 @@ internal static class BonkScenes
 
 	internal static GameObject Sea()
 	{
-		GameObject root = Chapter(Level.Sea.GetName(), LevelEnum.Sea,
+		GameObject root = Chapter(LevelEnum.Sea,
 			new Row("SpawnHook_Front", 65, 10, 1.0f, 85, 210, 320),
 			new Row("SpawnHook_Wave", 95, 20, 0.9f, 75, 205, 290),
 			new Row("SpawnHook_Middle", 120, 30, 0.8f, 65, 200, 260),
@@ -76,11 +76,11 @@ internal static class BonkScenes
 		};
 
 		// The boat bobs on the horizon, a seagull crosses the sky, the lighthouse beam sweeps.
-		Animator_Wobble boat = Build.Add<Animator_Wobble>(Deco(root, "Boat", "Sea_Boat", 600, 190, 60));
+		Animator_Wobble boat = Build.Add<Animator_Wobble>(Build.Sprite(root, "Boat", "Sea_Boat", 600, 190, 60).gameObject);
 		Wobble(boat, 12, 6, 4, 2);
-		Animator_Translate gull = Build.Add<Animator_Translate>(Deco(root, "Seagull", "Sea_Seagull", 920, 400, 70));
+		Animator_Translate gull = Build.Add<Animator_Translate>(Build.Sprite(root, "Seagull", "Sea_Seagull", 920, 400, 70).gameObject);
 		Simple(gull, -1060, -30, 0, 12f, GoEaseType.Linear, 1f, false, true);
-		Animator_Rotate beam = Build.Add<Animator_Rotate>(Deco(root, "LighthouseBeam", "Sea_LighthouseBeam", 90, 330, 85));
+		Animator_Rotate beam = Build.Add<Animator_Rotate>(Build.Sprite(root, "LighthouseBeam", "Sea_LighthouseBeam", 90, 330, 85).gameObject);
 		Simple(beam, 0, 0, 40, 4f, GoEaseType.QuadInOut, 0, true, false);
 		loop.animators = new Animator[] { boat, gull, beam };
 		Scenery.Sea(root);
@@ -88,19 +88,13 @@ internal static class BonkScenes
 	}
 
 	/// <summary>
-	/// The root shared by both chapters: GameLoop_Bonk for the level, its spawn hooks, the ground catcher,
-	/// the scene camera and the CommonLoader.
+	/// The root shared by both chapters: GameLoop_Bonk for the level (with the scene camera and the
+	/// CommonLoader), its spawn hooks and the ground catcher.
 	/// </summary>
-	static GameObject Chapter(string name, LevelEnum level, params Row[] rows)
+	static GameObject Chapter(LevelEnum level, params Row[] rows)
 	{
-		GameObject root = Build.Root(name);
-		GameLoop_Bonk loop = Build.Add<GameLoop_Bonk>(root);
-		loop.levelId = level;
-
-		// A Unity scene carries its own camera to be played alone; loaded from the menu it is destroyed.
-		Build.Add<tk2dCamera>(Build.Obj("_tk2dCamera", root, 0, 0, -10)).screenExtents = Startup.ScreenExtents;
-
-		Build.Add<CommonLoader>(Build.Obj("CommonLoader", root)).loadMenu = false;
+		GameLoop_Bonk loop = ChapterScenes.Root<GameLoop_Bonk>(level);
+		GameObject root = loop.gameObject;
 
 		GameObject spawners = Build.Obj("Spawners", root);
 		loop.spawnerGroup = new GameObject[rows.Length];
@@ -132,8 +126,7 @@ internal static class BonkScenes
 	/// <summary>A scenery piece in front of hooks: its box (x, y centre, width, height) is what GameLoop_Bonk tests.</summary>
 	static GameObject Mask(GameObject root, string name, string sprite, float x, float y, float z, float width, float height)
 	{
-		GameObject go = Build.Sprite(root, name, sprite, x, y).gameObject;
-		go.transform.localPosition = new Vector3(x, y, z);
+		GameObject go = Build.Sprite(root, name, sprite, x, y, z).gameObject;
 		Build.Box(go, width, height);
 		return go;
 	}
@@ -150,13 +143,6 @@ internal static class BonkScenes
 		SpawnableCatcher catcher = Build.Add<SpawnableCatcher>(go);
 		catcher.action = CatcherAction.Explode;
 		catcher.filter = new SpawnableType[] { SpawnableType.Payload };
-	}
-
-	static GameObject Deco(GameObject root, string name, string sprite, float x, float y, float z)
-	{
-		GameObject go = Build.Sprite(root, name, sprite, x, y).gameObject;
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
 	}
 
 	static void Simple(Animator_Simple a, float offsetX, float offsetY, float offsetZ, float duration, GoEaseType ease,

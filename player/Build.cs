@@ -35,11 +35,31 @@ internal static class Build
 		return mesh;
 	}
 
-	internal static tk2dSprite Sprite(GameObject parent, string name, string spriteName, float x = 0, float y = 0)
+	/// <summary>A sprite object at a local position (z orders it: lower is nearer).</summary>
+	internal static tk2dSprite Sprite(GameObject parent, string name, string spriteName, float x = 0, float y = 0, float z = 0)
 	{
-		tk2dSprite sprite = Add<tk2dSprite>(Obj(name, parent, x, y));
+		tk2dSprite sprite = Add<tk2dSprite>(Obj(name, parent, x, y, z));
 		sprite.SetSprite(spriteName);
 		return sprite;
+	}
+
+	/// <summary>A sprite with an animator playing the given clips; the sprite shows firstSprite (or the first clip's first frame).</summary>
+	internal static tk2dSpriteAnimator Animator(GameObject go, string firstSprite, params tk2dSpriteAnimationClip[] clips)
+	{
+		tk2dSprite sprite = Add<tk2dSprite>(go);
+		sprite.SetSprite(firstSprite ?? clips[0].frames[0].spriteName);
+		tk2dSpriteAnimator animator = Add<tk2dSpriteAnimator>(go);
+		animator.clips = clips;
+		return animator;
+	}
+
+	/// <summary>A clip of frames named after it: Name_01, Name_02, ...</summary>
+	internal static tk2dSpriteAnimationClip Clip(string name, float fps, tk2dSpriteAnimationClip.WrapMode wrap, int frames)
+	{
+		string[] names = new string[frames];
+		for (int i = 0; i < frames; i++)
+			names[i] = name + "_" + (i + 1).ToString("00");
+		return new tk2dSpriteAnimationClip(name, fps, wrap, names);
 	}
 
 	/// <summary>A pressable item; onClick is what the scene wires to it, as a Unity scene does.</summary>

@@ -43,24 +43,20 @@ internal static class Commands
 		switch (parts[0])
 		{
 			case "wait":
-				float seconds;
-				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-					Wait(seconds);
+			case "slide":
+				float number;
+				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+					Console.WriteLine(parts[0] + " needs a number");
+				else if (parts[0] == "wait")
+					Wait(number);
 				else
-					Console.WriteLine("wait needs a number of seconds");
+					Slide(number);
 				break;
 			case "click":
 				Click(arg);
 				break;
 			case "tap":
 				Tap(arg);
-				break;
-			case "slide":
-				float value;
-				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-					Slide(value);
-				else
-					Console.WriteLine("slide needs a number");
 				break;
 			case "screen":
 				Screen();

@@ -34,7 +34,7 @@ internal static class HudResources
 		hud.scoreLine.SetSprite("hud_line");
 		hud.scoreLine.dimensions = new Vector2(160, 4);
 		hud.scoreLine2 = Build.Text(hud.scoreRoot, "Hud_ScoreLine2", "", 90, 16);
-		hud.miniMedal = SpriteAnimator(hud.scoreRoot, "Hud_MiniMedal", 180, 32,
+		hud.miniMedal = Build.Animator(Build.Obj("Hud_MiniMedal", hud.scoreRoot, 180, 32), null,
 			new tk2dSpriteAnimationClip("MiniMedal", 20, tk2dSpriteAnimationClip.WrapMode.Once,
 				"minimedal_1", "minimedal_2", "minimedal_3", "minimedal_4"),
 			new tk2dSpriteAnimationClip("MiniMedal_Reverse", 20, tk2dSpriteAnimationClip.WrapMode.Once,
@@ -231,18 +231,9 @@ internal static class HudResources
 	/// <summary>A star sprite whose animator's default clip pops it in.</summary>
 	static GameObject Star(GameObject parent, string name, float x)
 	{
-		return SpriteAnimator(parent, name, x, 0,
+		return Build.Animator(Build.Obj(name, parent, x), null,
 			new tk2dSpriteAnimationClip("StarIn", 20, tk2dSpriteAnimationClip.WrapMode.Once,
 				"star_1", "star_2", "star_3")).gameObject;
-	}
-
-	/// <summary>A sprite with an animator holding the given clips (the first is the default).</summary>
-	static tk2dSpriteAnimator SpriteAnimator(GameObject parent, string name, float x, float y, params tk2dSpriteAnimationClip[] clips)
-	{
-		tk2dSprite sprite = Build.Sprite(parent, name, clips[0].frames[0].spriteName, x, y);
-		tk2dSpriteAnimator animator = Build.Add<tk2dSpriteAnimator>(sprite.gameObject);
-		animator.clips = clips;
-		return animator;
 	}
 
 	/// <summary>A pause-menu button: its label turns gold while pressed; it clicks.</summary>

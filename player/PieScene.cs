@@ -13,14 +13,10 @@ internal static class PieScene
 {
 	internal static GameObject Build()
 	{
-		GameObject root = Make.Root("PieAttack");
-		GameLoop_PieAttack loop = Make.Add<GameLoop_PieAttack>(root);
-		loop.levelId = LevelEnum.Pie;
+		GameLoop_PieAttack loop = ChapterScenes.Root<GameLoop_PieAttack>(LevelEnum.Pie);
+		GameObject root = loop.gameObject;
 
-		Make.Add<tk2dCamera>(Make.Obj("_tk2dCamera", root, 0, 0, -10)).screenExtents = Startup.ScreenExtents;
-		Make.Add<CommonLoader>(Make.Obj("CommonLoader", root)).loadMenu = false;
-
-		Make.Sprite(root, "Pie_Background", "pie_background", 400, 240).transform.localPosition = new Vector3(400, 240, 1500);
+		Make.Sprite(root, "Pie_Background", "pie_background", 400, 240, 1500);
 		Ground(root);
 
 		// The boards' parent sits at the screen centre: the board transitions move a panel around
@@ -64,7 +60,7 @@ internal static class PieScene
 	{
 		GameObject go = Make.Obj("Pie_Cart", cartRoot, -400, 60, 100);
 		PieCart cart = Make.Add<PieCart>(go);
-		Make.Sprite(go, "Pie_CartBody", "piecart_body", 0, 0).transform.localPosition = new Vector3(0, 0, -5);
+		Make.Sprite(go, "Pie_CartBody", "piecart_body", 0, 0, -5);
 
 		cart.bunny = Make.Obj("Pie_Chef", go, 0, 0, 2);
 		Make.Sprite(cart.bunny, "Pie_ChefBody", "chef_body", 0, 90);
@@ -95,15 +91,9 @@ internal static class PieScene
 	/// <summary>A hand whose default clip is the throw, played once per pie.</summary>
 	static tk2dSpriteAnimator Hand(GameObject bunny, string name, string clip, float x)
 	{
-		tk2dSprite sprite = Make.Sprite(bunny, name, clip + "_01", x, 80);
-		sprite.transform.localPosition = new Vector3(x, 80, -2);
-		tk2dSpriteAnimator animator = Make.Add<tk2dSpriteAnimator>(sprite.gameObject);
-		animator.clips = new tk2dSpriteAnimationClip[]
-		{
+		return Make.Animator(Make.Obj(name, bunny, x, 80, -2), null,
 			new tk2dSpriteAnimationClip(clip, 15, tk2dSpriteAnimationClip.WrapMode.Once,
-				clip + "_01", clip + "_02", clip + "_03", clip + "_01")
-		};
-		return animator;
+				clip + "_01", clip + "_02", clip + "_03", clip + "_01"));
 	}
 
 	/// <summary>

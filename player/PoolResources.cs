@@ -57,14 +57,14 @@ internal static class PoolResources
 
 		GameObject root = Build.Obj("Root", go);
 		bunny.root = root;
-		bunny.sprite_DecorationBack = Sprite(root, "Sprite_DecorationBack", "Deco_Back", 0, 0, 2);
+		bunny.sprite_DecorationBack = Build.Sprite(root, "Sprite_DecorationBack", "Deco_Back", 0, 0, 2);
 		bunny.Sprite_Bunny = Build.Sprite(root, "Sprite_Bunny", "Bunny_Idle");
 		GameObject animated = Build.Obj("AnimatedSprite", root, 0, 0, -1);
-		bunny.animatedSprite = Animator(animated, "Bunny_Iddle_01",
-			Clip("BunnyIddle", 6, tk2dSpriteAnimationClip.WrapMode.Loop, 2),
-			Clip("BunnyHit", 12, tk2dSpriteAnimationClip.WrapMode.Once, 3));
-		bunny.sprite_DecorationFront = Sprite(root, "Sprite_DecorationFront", "Deco_Front", 0, 0, -2);
-		bunny.LifeSaver = Sprite(root, "LifeSaver", "LifeSaver", 0, -30, -3).gameObject;
+		bunny.animatedSprite = Build.Animator(animated, "Bunny_Iddle_01",
+			Build.Clip("BunnyIddle", 6, tk2dSpriteAnimationClip.WrapMode.Loop, 2),
+			Build.Clip("BunnyHit", 12, tk2dSpriteAnimationClip.WrapMode.Once, 3));
+		bunny.sprite_DecorationFront = Build.Sprite(root, "Sprite_DecorationFront", "Deco_Front", 0, 0, -2);
+		bunny.LifeSaver = Build.Sprite(root, "LifeSaver", "LifeSaver", 0, -30, -3).gameObject;
 
 		bunny.Hook_Hat = Build.Obj("Hook_Hat", root, 0, 55, -4);
 		bunny.Hat = Build.Obj("Hat", bunny.Hook_Hat);
@@ -75,13 +75,13 @@ internal static class PoolResources
 		// No sprite until a payload is picked: a payload thrown from a bunny that never held a static one
 		// then takes its definition's own texture.
 		bunny.spritePayload = Build.Add<tk2dSprite>(Build.Obj("Sprite_Payload", bunny.Payload));
-		bunny.spritePayloadAnimated = Animator(Build.Obj("Sprite_PayloadAnimated", bunny.Payload), null, PayloadClips());
+		bunny.spritePayloadAnimated = Build.Animator(Build.Obj("Sprite_PayloadAnimated", bunny.Payload), null, PayloadClips());
 
 		bunny.Hands = Build.Obj("Hands", root, 0, 0, -9);
-		bunny.Left_Hand = Animator(Build.Obj("Left_Hand", bunny.Hands, -25, -35), "Arm_Hold",
-			Clip("Arm_Throw", 12, tk2dSpriteAnimationClip.WrapMode.Once, 3));
-		bunny.Right_Hand = Animator(Build.Obj("Right_Hand", bunny.Hands, 25, -35), "Arm_Hold",
-			Clip("Arm_Throw", 12, tk2dSpriteAnimationClip.WrapMode.Once, 3));
+		bunny.Left_Hand = Build.Animator(Build.Obj("Left_Hand", bunny.Hands, -25, -35), "Arm_Hold",
+			Build.Clip("Arm_Throw", 12, tk2dSpriteAnimationClip.WrapMode.Once, 3));
+		bunny.Right_Hand = Build.Animator(Build.Obj("Right_Hand", bunny.Hands, 25, -35), "Arm_Hold",
+			Build.Clip("Arm_Throw", 12, tk2dSpriteAnimationClip.WrapMode.Once, 3));
 
 		bunny.hitZone = Build.Add<tk2dUIItem>(Build.Obj("HitZone", go, 0, 0, -20));
 		bunny.textureIdle = Build.Asset<Texture>("Bunny_Idle");
@@ -117,8 +117,8 @@ internal static class PoolResources
 		GameObject body = Build.Sprite(rocket.scalingNode, "RocketBody", "Rocket_Body").gameObject;
 		Build.Add<MeshRenderer>(body);
 		rocket.rocketBody = body;
-		rocket.belt = Sprite(rocket.scalingNode, "Belt", "Rocket_Belt", 0, 30, -6).gameObject;
-		rocket.beltOpen = Sprite(rocket.scalingNode, "BeltOpen", "Rocket_Belt_Open", 0, 30, -6).gameObject;
+		rocket.belt = Build.Sprite(rocket.scalingNode, "Belt", "Rocket_Belt", 0, 30, -6).gameObject;
+		rocket.beltOpen = Build.Sprite(rocket.scalingNode, "BeltOpen", "Rocket_Belt_Open", 0, 30, -6).gameObject;
 		rocket.zoneHit_Rocket = Build.Add<tk2dUIItem>(Build.Obj("ZoneHit_Rocket", rocket.scalingNode, 0, 0, -10));
 		// Only the rider goes under the hook: the rocket counts its children to know if it has one.
 		rocket.hookEntity = Build.Obj("HookEntity", go, 0, 40, -5);
@@ -144,7 +144,7 @@ internal static class PoolResources
 		payload.sprite = Build.Sprite(payload.shakeRoot, "Sprite", "Payload");
 		payload.spriteObject = payload.sprite.gameObject;
 		payload.animatedSpriteObject = Build.Obj("AnimatedSprite", payload.shakeRoot);
-		payload.animatedSprite = Animator(payload.animatedSpriteObject, null, PayloadClips());
+		payload.animatedSprite = Build.Animator(payload.animatedSpriteObject, null, PayloadClips());
 		payload.tapDetector = Build.Add<tk2dUIItem>(Build.Obj("TapDetector", go, 0, 0, -10));
 		return go;
 	}
@@ -155,11 +155,11 @@ internal static class PoolResources
 		tk2dSpriteAnimationClip.WrapMode loop = tk2dSpriteAnimationClip.WrapMode.Loop;
 		return new[]
 		{
-			Clip("BombIgnited", 10, loop, 2),
-			Clip("BirdFlap", 10, loop, 4),
-			Clip("PigFly", 10, loop, 4),
-			Clip("PayloadRocket", 12, loop, 2),
-			Clip("PayloadPlasma", 12, loop, 3)
+			Build.Clip("BombIgnited", 10, loop, 2),
+			Build.Clip("BirdFlap", 10, loop, 4),
+			Build.Clip("PigFly", 10, loop, 4),
+			Build.Clip("PayloadRocket", 12, loop, 2),
+			Build.Clip("PayloadPlasma", 12, loop, 3)
 		};
 	}
 
@@ -204,14 +204,14 @@ internal static class PoolResources
 		GameObject go = Build.Root(Constants.PoolPrefabFXanimatedSprite);
 		AnimatedSpriteFx fx = Build.Add<AnimatedSpriteFx>(go);
 		tk2dSpriteAnimationClip.WrapMode once = tk2dSpriteAnimationClip.WrapMode.Once;
-		fx.sprite = Animator(Build.Obj("Sprite", go), null,
-			Clip("Smoke_Puff", 15, once, 5),
-			Clip("Smoke_Puff_Magic", 15, once, 5),
-			Clip("Egg_Splat", 15, once, 4),
-			Clip("PieSplat", 15, once, 4),
-			Clip("PieSplatGround", 15, once, 4),
-			Clip("FxZap", 15, once, 4),
-			Clip("FxPlasma", 15, once, 4));
+		fx.sprite = Build.Animator(Build.Obj("Sprite", go), null,
+			Build.Clip("Smoke_Puff", 15, once, 5),
+			Build.Clip("Smoke_Puff_Magic", 15, once, 5),
+			Build.Clip("Egg_Splat", 15, once, 4),
+			Build.Clip("PieSplat", 15, once, 4),
+			Build.Clip("PieSplatGround", 15, once, 4),
+			Build.Clip("FxZap", 15, once, 4),
+			Build.Clip("FxPlasma", 15, once, 4));
 		return go;
 	}
 
@@ -244,32 +244,5 @@ internal static class PoolResources
 		body.useGravity = false;
 		SphereCollider collider = Build.Add<SphereCollider>(go);
 		collider.radius = radius;
-	}
-
-	/// <summary>A sprite object at a local position (z orders it: lower is nearer).</summary>
-	static tk2dSprite Sprite(GameObject parent, string name, string spriteName, float x, float y, float z)
-	{
-		tk2dSprite sprite = Build.Add<tk2dSprite>(Build.Obj(name, parent, x, y, z));
-		sprite.SetSprite(spriteName);
-		return sprite;
-	}
-
-	/// <summary>A sprite with an animator playing the given clips; the sprite shows firstSprite (or the first clip's first frame).</summary>
-	static tk2dSpriteAnimator Animator(GameObject go, string firstSprite, params tk2dSpriteAnimationClip[] clips)
-	{
-		tk2dSprite sprite = Build.Add<tk2dSprite>(go);
-		sprite.SetSprite(firstSprite ?? clips[0].frames[0].spriteName);
-		tk2dSpriteAnimator animator = Build.Add<tk2dSpriteAnimator>(go);
-		animator.clips = clips;
-		return animator;
-	}
-
-	/// <summary>A clip of frames named after it: Name_01, Name_02, ...</summary>
-	static tk2dSpriteAnimationClip Clip(string name, float fps, tk2dSpriteAnimationClip.WrapMode wrap, int frames)
-	{
-		string[] names = new string[frames];
-		for (int i = 0; i < frames; i++)
-			names[i] = name + "_" + (i + 1).ToString("00");
-		return new tk2dSpriteAnimationClip(name, fps, wrap, names);
 	}
 }

@@ -55,7 +55,7 @@ internal static class Scenery
 		// The banner follows the plane wherever its animator takes it, trailing behind.
 		GameObject banner = Make.Obj("Savannah_PlaneBanner", root);
 		Make.Add<ConstrainPosition>(banner).trackMe = root.transform.Find("Plane").gameObject;
-		Make.Sprite(banner, "Savannah_PlaneBannerSprite", "Savannah_Banner", -90, 0).transform.localPosition = new Vector3(-90, 0, 1);
+		Make.Sprite(banner, "Savannah_PlaneBannerSprite", "Savannah_Banner", -90, 0, 1);
 
 		// The signpost's words are a plain text mesh, tinted by its font colour helper.
 		GameObject sign = Make.Obj("Savannah_SignText", root, 720, 120, 45);
@@ -149,11 +149,12 @@ internal static class Scenery
 
 	/// <summary>
 	/// A sky of clouds at the screen's top. The reference sprite ("cloud1": clouds take cloud1 to
-	/// cloud4) is an object of its own: the spawner counts its children as clouds.
+	/// cloud4; "ShootingStar1" for shooting stars) is an object of its own: the spawner counts its
+	/// children as clouds.
 	/// </summary>
-	static CloudSpawner Clouds(GameObject root, string name, int density, float lowest, float z)
+	internal static CloudSpawner Clouds(GameObject root, string name, int density, float lowest, float z, string sprite = "cloud1")
 	{
-		tk2dSprite reference = Make.Sprite(root, name + "Sprite", "cloud1");
+		tk2dSprite reference = Make.Sprite(root, name + "Sprite", sprite);
 		reference.gameObject.SetActive(false);
 		CloudSpawner clouds = Make.Add<CloudSpawner>(Make.Obj(name, root, 0, 480, z));
 		clouds.spriteReference = reference;
@@ -194,7 +195,7 @@ internal static class Scenery
 	{
 		GameObject go = Make.Root("Fly");
 		AnimatedDecoPath fly = Make.Add<AnimatedDecoPath>(go);
-		fly.sprite = Animated(go, "FlyBuzz", tk2dSpriteAnimationClip.WrapMode.Loop, 2);
+		fly.sprite = Make.Animator(go, null, Make.Clip("FlyBuzz", 12, tk2dSpriteAnimationClip.WrapMode.Loop, 2));
 		fly.offsetX = 150;
 		fly.offsetY = 60;
 		return go;
@@ -204,20 +205,8 @@ internal static class Scenery
 	static GameObject Steam()
 	{
 		GameObject go = Make.Root("Steam");
-		Make.Add<AnimatedDeco>(go).sprite = Animated(go, "SteamPuff", tk2dSpriteAnimationClip.WrapMode.Once, 4);
+		Make.Add<AnimatedDeco>(go).sprite = Make.Animator(go, null, Make.Clip("SteamPuff", 12, tk2dSpriteAnimationClip.WrapMode.Once, 4));
 		return go;
-	}
-
-	/// <summary>A sprite and its animator with one clip of frames Name_01, Name_02, ...</summary>
-	static tk2dSpriteAnimator Animated(GameObject go, string clip, tk2dSpriteAnimationClip.WrapMode wrap, int frames)
-	{
-		string[] names = new string[frames];
-		for (int i = 0; i < frames; i++)
-			names[i] = clip + "_" + (i + 1).ToString("00");
-		Make.Add<tk2dSprite>(go).SetSprite(names[0]);
-		tk2dSpriteAnimator animator = Make.Add<tk2dSpriteAnimator>(go);
-		animator.clips = new tk2dSpriteAnimationClip[] { new tk2dSpriteAnimationClip(clip, 12, wrap, names) };
-		return animator;
 	}
 
 	/// <summary>Adds to the animators the level restarts each time and stops on clean-up.</summary>

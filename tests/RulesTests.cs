@@ -5,8 +5,8 @@ using BunnyBonker;
 using GarsaLio;
 
 /// <summary>
-/// The rules the jobs rest on that need no scene: the wave timer, the score keeping, the wave
-/// difficulty.
+/// The rules the jobs rest on that need no scene: the wave timer, the score keeping and the
+/// wave difficulty.
 /// </summary>
 public class RulesTests
 {
