@@ -61,7 +61,9 @@ internal static class Scenery
 		GameObject sign = Make.Obj("Savannah_SignText", root, 720, 120, 45);
 		Make.Add<TextMesh>(sign).text = "SAFARI";
 		Make.Add<MeshRenderer>(sign);
-		Make.Add<ChangeFontColor>(sign).enable = true;
+		ChangeFontColor signColour = Make.Add<ChangeFontColor>(sign);
+		signColour.enable = true;
+		signColour.color = new Color(0.45f, 0.3f, 0.1f, 1f);
 
 		// The waterhole is a plain mesh coloured by its own material.
 		GameObject pond = Make.Obj("Savannah_Pond", root, 560, 40, 8);

@@ -23,7 +23,7 @@ public class BoardsManager : MonoBehaviour
 	{
 		Instance = this;
 
-		// Every panel starts hidden; Show below sets a panel's position but never reactivates it.
+		// Every panel starts hidden; Show below places a panel and makes it active again.
 		Hide (wave);
 		Hide (timeIsUp);
 		Hide (score);	
@@ -60,6 +60,7 @@ public class BoardsManager : MonoBehaviour
 	/// </summary>
 	void Show (GameObject go, float depth)
 	{
+		go.SetActive (true);
 		Vector3 pos = go.transform.localPosition;
 		pos.x = pos.y = 0;
 		pos.z = depth;

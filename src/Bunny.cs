@@ -239,8 +239,8 @@ public class Bunny : FsmEntity {
 			else 			SetHandsEmpty();
 	
 			///// Set lifesaver
-			if(willJump)	LifeSaver.SetActive(false);
-			else			LifeSaver.SetActive(hasLifesaver);
+			if(willJump)	hasLifesaver = false;
+			LifeSaver.SetActive(hasLifesaver);
 	
 		///// Get Speed
 		speed = WaveManager.GetSpeed();

@@ -15,6 +15,6 @@ public class ChangeFontColor : MonoBehaviour {
         // The bool cast is false for a missing component, so Awake stops quietly.
         if ((bool)textMesh == false)
             return;
-        textMesh.renderer.material.color = Color.yellow;
+        textMesh.renderer.material.color = color;
     }
 }

@@ -63,9 +63,9 @@ public class FingerSwipe : MonoBehaviour
         if (fingerIndex == 0 && trail == null)
         {
             LoadTrail(worldPos);
-        }else
+        }else if (trail != null)
         {
-            trail.transform.Translate(worldPos);
+            trail.transform.position = worldPos;
         }
                 
     }

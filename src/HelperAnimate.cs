@@ -72,10 +72,10 @@ public class HelperAnimate : MonoBehaviour
 			if (spawnable.gameObject.rigidbody != null && !spawnable.gameObject.rigidbody.isKinematic)
 			{
 				float num;
-				// Slowing down scales velocity by new/previous, for example 0.5/1 gives 0.5.
-				// Speeding up applies only half of that ratio, so going from 0.5 to 1 gives 1, not
-				// 2.
-				if (timeScale < GarsaLio.GameStatic.GetPreviousTimeScale())
+				// Slowing down scales velocity by new/previous, for example 0.5/1 gives 0.5, and an
+				// unchanged scale keeps it. Speeding up applies only half of that ratio, so going
+				// from 0.5 to 1 gives 1, not 2.
+				if (timeScale <= GarsaLio.GameStatic.GetPreviousTimeScale())
 				{
 					num = timeScale / GarsaLio.GameStatic.GetPreviousTimeScale();
 				}

@@ -33,9 +33,10 @@ public class LeanTweenPaths {
 				}
 			}
 							
-			timeCurrentPoint = tween.time * tween.spline.timeKeys[currentPoint];
+			// Each key is one stretch's share of the time, so the stretch found ends at the running sum.
+			timeCurrentPoint = tween.time * (curTime - tween.spline.timeKeys[currentPoint+1]);
 
-			timeNextPoint = tween.time * tween.spline.timeKeys[currentPoint+1];						
+			timeNextPoint = tween.time * curTime;						
 		}else {
 			currentPoint = (int)Math.Floor(tween.passed / tween.spline.timeBetweenPoints);
 			timeCurrentPoint = currentPoint * tween.spline.timeBetweenPoints;
@@ -147,13 +148,16 @@ public class MyFacebookManager : MonoBehaviour {
 
     private void Awake()
     {
-        debugConsole.log("MyFacebookManager pre init");
+        // A manager made by Instance has no console to log to.
+        if (debugConsole != null)
+            debugConsole.log("MyFacebookManager pre init");
 
         double ms1 = SystemTime.time;
         init();
         double ms2 = SystemTime.time;
 
-        debugConsole.log("Facebook init = " + (ms2 - ms1));
+        if (debugConsole != null)
+            debugConsole.log("Facebook init = " + (ms2 - ms1));
 
         InitFacebookEvents();
 
@@ -163,7 +167,8 @@ public class MyFacebookManager : MonoBehaviour {
 			"url_like",
 		};
 
-        debugConsole.log("MyFacebookManager post init");
+        if (debugConsole != null)
+            debugConsole.log("MyFacebookManager post init");
 
     }
 

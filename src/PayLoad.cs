@@ -593,7 +593,7 @@ public class PayLoad : SpawnableEntity
             UpdateScore(template.scoreOnExplode * currentTextureIndex);
 
             // Spawn +x score
-            Spawner.SpawnBonusScore(transform.parent.gameObject, transform.localPosition, template.scoreOnExplode, 0.5f, 0, 60);
+            Spawner.SpawnBonusScore(transform.parent.gameObject, transform.localPosition, template.scoreOnExplode * currentTextureIndex, 0.5f, 0, 60);
 
             // Tell our wave/score system about this payload getting deactivated
             var waveScore = WaveManager.GetWaveScore();

@@ -29,8 +29,10 @@ public class Spline {
 				distances[i+1] = Vector3.Distance(points[i], points[i+1]); 
 			}
 			
+			// The lead-in from node 0, at index 1, is never travelled, so it has no time key and
+			// no part of the total.
 			float distance = 0f;
-			for(int i = 0; i <  distances.Length; i++){
+			for(int i = 2; i <  distances.Length; i++){
 				distance += distances[i];
 			}
 

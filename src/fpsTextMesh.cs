@@ -33,10 +33,10 @@ public class fpsTextMesh : MonoBehaviour
 
     private void Update()
     {
-        timeleft -= Time.deltaTime;
+        timeleft -= Time.unscaledDeltaTime;
         // Sums per-frame rates scaled by timeScale, so a paused game reads 0. For example, 15
         // frames of 1/30 s sum to 450, which averages to 30.
-        accum += Time.timeScale / Time.deltaTime;
+        accum += Time.timeScale / Time.unscaledDeltaTime;
         ++frames;
         if ( timeleft <= 0.0 )
         {

@@ -151,6 +151,14 @@ public class BonkTests
 		Assert.False(hat.gameObject.activeSelf);
 		Assert.InRange(hat.transform.position.y, 0, 80);
 
+		// A bunny that jumps wears no ring, so its hit drops none.
+		WaveManager.currentWave.chancesToJump = 100;
+		Bunny jumper = NextBunny(b => b.hasAHat && !b.LifeSaver.activeSelf);
+		payloads = Payloads("LifeSaver");
+		jumper.hitZone.Press();
+		Assert.False(jumper.hasAHat);
+		Assert.Equal(payloads, Payloads("LifeSaver"));
+
 		// From level 48 every bunny is special.
 		WaveManager.currentLevelNumber = 48;
 		Bunny special = NextBunny(b => b.specie != 0);

@@ -147,11 +147,12 @@ public class HudTests
 	public void AResumeRestartsOnlyATimerThatWasRunningWhenPaused()
 	{
 		Fresh.Reset();
-		Timer cancelled = new Timer(), finished = new Timer(), running = new Timer();
+		Timer cancelled = new Timer(), finished = new Timer(), running = new Timer(), cancelledInPause = new Timer();
 		List<string> stops = new List<string>();
 		cancelled.TimerStop += () => stops.Add("cancelled");
 		finished.TimerStop += () => stops.Add("finished");
 		running.TimerStop += () => stops.Add("running");
+		cancelledInPause.TimerStop += () => stops.Add("cancelled in pause");
 		System.Action<int> tick = frames =>
 		{
 			for (int i = 0; i < frames; i++)
@@ -160,16 +161,19 @@ public class HudTests
 				cancelled.UpdateTimer();
 				finished.UpdateTimer();
 				running.UpdateTimer();
+				cancelledInPause.UpdateTimer();
 			}
 		};
 		cancelled.StartTimer(1);
 		cancelled.CancelTimer();
 		finished.StartTimer(1);
 		running.StartTimer(10);
+		cancelledInPause.StartTimer(2);
 		tick(90);
 		float left = running.GetTimeLeft();
 
 		NotificationCenter.defaultCenter.postNotification(new Notification(NotificationType.OnPauseGame, 0));
+		cancelledInPause.CancelTimer();
 		tick(120);
 		NotificationCenter.defaultCenter.postNotification(new Notification(NotificationType.OnResumeGame, 0));
 		Assert.Equal(left, running.GetTimeLeft(), 3);

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using BunnyBonker;
@@ -47,7 +49,10 @@ public class MenuTests
 	{
 		string folder = Fresh.Reset();
 		new ScoreData_Chapter("BestScoreChapter").Save(Level.Sea, 1234);
-		new ScoreData_Stats().Save();
+		// A save from before most stats existed holds the hats alone.
+		object stats = new ScoreData_Stats();
+		string tag = (string)stats.GetType().GetMethod("GetUniqueTag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(stats, null);
+		ES2.Save(new Dictionary<string, int> { { StatType.TopHat.GetUID(), 7 } }, tag);
 		Play.Start(1, folder);
 
 		string scores = Play.Run("wait 1", "click Button_HighScores", "wait 1", "screen");
@@ -57,6 +62,7 @@ public class MenuTests
 		Assert.Contains("1234", scores);
 		Assert.Contains("AT SEA", scores);
 		Assert.Contains("HAT LOVER", achievements);
+		Assert.Contains("7 / 50", achievements);
 		Assert.Contains("0 / 50", achievements);
 		Assert.Contains("BEST LEVEL: 0", achievements);
 		Assert.Equal(Menus.MainMenu, MenuManager.Instance.GetCurrentMenu());

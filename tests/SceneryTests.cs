@@ -206,7 +206,7 @@ public class SceneryTests
 	{
 		Open("Savannah");
 		Assert.Equal(new Color(0.2f, 0.5f, 0.8f, 1f), Find("Savannah_Pond").GetComponent<Renderer>().sharedMaterial.color);
-		Assert.Equal(Color.yellow, Find("Savannah_SignText").GetComponent<Renderer>().sharedMaterial.color);
+		Assert.Equal(new Color(0.45f, 0.3f, 0.1f, 1f), Find("Savannah_SignText").GetComponent<Renderer>().sharedMaterial.color);
 	}
 
 	[Fact]

@@ -93,6 +93,15 @@ public class ToolsTests
 		Assert.Equal(new Vector3(43.75f, 56.25f, 0), at(0.5f));
 		Assert.Equal(new Vector3(100, 100, 0), at(1f));
 		Assert.Equal(new Vector3(300, 100, 0), at(3.5f));
+
+		// At constant speed the three stretches are equally long, so each still takes a second, and
+		// the lead-in from node 0 takes none.
+		spline.points[0] = new Vector3(-100, -100, 0);
+		Vector3 first = at(0.5f), second = at(1.5f);
+		spline.constantSpeed = true;
+		spline.Setup(3f);
+		Assert.Equal(first, at(0.5f));
+		Assert.Equal(second, at(1.5f));
 	}
 
 	[Fact]

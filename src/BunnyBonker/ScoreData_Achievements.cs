@@ -28,8 +28,12 @@ namespace BunnyBonker
             Dictionary<string, int> cargo = ES2.LoadDictionary<string, int>(GetUniqueTag());
             if (cargo != null)
             {
-                // Loaded data replaces the seeded defaults entirely, so only UIDs present in the
-                // save remain.
+                // Achievements newer than the save keep their seeded 0.
+                foreach (KeyValuePair<string, int> seeded in scores)
+                {
+                    if (!cargo.ContainsKey(seeded.Key))
+                        cargo.Add(seeded.Key, seeded.Value);
+                }
                 scores = cargo;
             }
         }

@@ -25,8 +25,12 @@ namespace BunnyBonker
             Dictionary<string, int> cargo = ES2.LoadDictionary<string, int>(GetUniqueTag());
             if (cargo != null)
             {
-                // This replaces the zero-seeded defaults, so stats missing from the save are no
-                // longer present.
+                // Stats newer than the save keep their seeded 0.
+                foreach (KeyValuePair<string, int> seeded in scores)
+                {
+                    if (!cargo.ContainsKey(seeded.Key))
+                        cargo.Add(seeded.Key, seeded.Value);
+                }
                 scores = cargo;
             }
         }

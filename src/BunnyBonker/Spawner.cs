@@ -153,7 +153,12 @@ namespace BunnyBonker
         {
             SpawnPool spawnPool = PoolManager.Pools[BunnyBonker.Constants.PoolPayloads];
             Transform t = Spawn(spawnPool, parent, position, "Target", scale , rotation);
-            // The spawned transform is used without a null check, unlike the other spawn helpers.
+
+            if (t == null)
+            {
+                return null;
+            }
+
             Target target = t.GetComponent<Target>();
             target.SetObjectToTrack(objectToTrack);
             return target;
@@ -401,8 +406,7 @@ namespace BunnyBonker
                 }
                 else
                 {
-                    // This reads the quaternion's z component, not an angle in degrees.
-                    rotation = go.transform.rotation.z;
+                    rotation = go.transform.eulerAngles.z;
                 }
 
 

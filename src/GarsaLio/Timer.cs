@@ -71,7 +71,8 @@ public class Timer {
 	}
 
 	/// <summary>
-	/// Only a timer that was running when the game was paused runs again.
+	/// Only a timer that was running when the game was paused, and was not cancelled or stopped
+	/// since, runs again.
 	/// </summary>
 	private void OnResume(Notification note)
 	{
@@ -100,12 +101,14 @@ public class Timer {
 	///Pauses the timer so listeners do not get notified of next timer updates
 	public void CancelTimer(){
 		timerRunning = false;
+		runningBeforePause = false;
 	}
 
 	///Pauses the timer and notifies the listener that the timer has ended
 	public void StopTimer()
 	{	
 		timerRunning = false;
+		runningBeforePause = false;
 
 		OnTimerStop();
 	}
