@@ -40,39 +40,39 @@ namespace GarsaLio
 			{
 				return;
 			}
-			bool flag;
+			bool throwRight;
 			if (go.transform.position.x > 600f)
 			{
-				flag = false;
+				throwRight = false;
 			}
 			else if (go.transform.position.x < 200f)
 			{
-				flag = true;
+				throwRight = true;
 			}
 			else
 			{
-				flag = (UnityEngine.Random.value >= 0.5);
+				throwRight = (UnityEngine.Random.value >= 0.5);
 			}
-			float num;
-			if (flag)
+			float dirX;
+			if (throwRight)
 			{
-				num = UnityEngine.Random.Range(minX, maxX);
+				dirX = UnityEngine.Random.Range(minX, maxX);
 			}
 			else
 			{
-				num = UnityEngine.Random.Range(-maxX, -minX);
+				dirX = UnityEngine.Random.Range(-maxX, -minX);
 			}
-			Vector3 vector = new Vector3(num, dirY, dirZ);
+			Vector3 direction = new Vector3(dirX, dirY, dirZ);
 			// Direction is normalized, so speed depends only on minSpeed and maxSpeed. With
 			// localScale.x 0.5, ThrowHard gives a speed between 450 and 600.
-			vector.Normalize();
-			float num2 = minSpeed * go.transform.localScale.x;
-			float num3 = maxSpeed * go.transform.localScale.x;
-			float d = UnityEngine.Random.Range(num2, num3);
-			go.rigidbody.velocity = vector * d * GameStatic.GetTimeScale();
+			direction.Normalize();
+			float scaledMinSpeed = minSpeed * go.transform.localScale.x;
+			float scaledMaxSpeed = maxSpeed * go.transform.localScale.x;
+			float speed = UnityEngine.Random.Range(scaledMinSpeed, scaledMaxSpeed);
+			go.rigidbody.velocity = direction * speed * GameStatic.GetTimeScale();
 			if (spin)
 			{
-				HelperPhysic.AddSpin(go, flag, spinMin, spinMax);
+				HelperPhysic.AddSpin(go, throwRight, spinMin, spinMax);
 			}
 		}
 
@@ -85,16 +85,16 @@ namespace GarsaLio
 			{
 				return;
 			}
-			float num;
+			float torque;
 			if (spinRight)
 			{
-				num = UnityEngine.Random.Range(spinMin, spinMax);
+				torque = UnityEngine.Random.Range(spinMin, spinMax);
 			}
 			else
 			{
-				num = UnityEngine.Random.Range(-spinMin, -spinMax);
+				torque = UnityEngine.Random.Range(-spinMin, -spinMax);
 			}
-			go.rigidbody.AddTorque(0f, 0f, num, ForceMode.Acceleration);
+			go.rigidbody.AddTorque(0f, 0f, torque, ForceMode.Acceleration);
 		}
 
 		/// <summary>
@@ -103,14 +103,13 @@ namespace GarsaLio
 		/// </summary>
 		internal static void ApplyExplosionForce(Transform transform)
 		{
-			float num = 175f;
-			float num2 = 15000f * GameStatic.GetTimeScale();
+			float radius = 175f;
+			float force = 15000f * GameStatic.GetTimeScale();
 			Vector3 position = transform.position;
-			Collider[] array = Physics.OverlapSphere(position, num);
-			Collider[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			Collider[] colliders = Physics.OverlapSphere(position, radius);
+			for (int i = 0; i < colliders.Length; i++)
 			{
-				Collider collider = array2[i];
+				Collider collider = colliders[i];
 				if (!collider)
 				{
 					continue;
@@ -121,7 +120,7 @@ namespace GarsaLio
 				}
 				if (collider.rigidbody)
 				{
-					collider.rigidbody.AddExplosionForce(num2, position, num, 500f);
+					collider.rigidbody.AddExplosionForce(force, position, radius, 500f);
 				}
 			}
 		}

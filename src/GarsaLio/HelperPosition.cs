@@ -23,8 +23,8 @@ namespace GarsaLio
 		{
 			return new Vector3
 			{
-				x = center.x + radius * Mathf.Sin(ang * 0.0174532924f),
-				y = center.y + radius * Mathf.Cos(ang * 0.0174532924f),
+				x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad),
+				y = center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad),
 				z = center.z
 			};
 		}
@@ -34,7 +34,7 @@ namespace GarsaLio
 		/// </summary>
 		internal static float AngleFromFromTwoPoints(Vector3 point1, Vector3 point2)
 		{
-			return Mathf.Atan2(point1.x - point2.x, point1.y - point2.y) * 57.29578f;
+			return Mathf.Atan2(point1.x - point2.x, point1.y - point2.y) * Mathf.Rad2Deg;
 		}
 
 		/// <summary>
@@ -43,12 +43,12 @@ namespace GarsaLio
 		/// </summary>
 		internal static float AngleFromFromTwoPoints(Vector3 point1, Vector3 point2, bool flip)
 		{
-			float num = Mathf.Atan2(point1.y - point2.y, point1.x - point2.x) * 57.29578f;
+			float angle = Mathf.Atan2(point1.y - point2.y, point1.x - point2.x) * Mathf.Rad2Deg;
 			if (flip)
 			{
-				return num - 90f;
+				return angle - 90f;
 			}
-			return num + 90f;
+			return angle + 90f;
 		}
 
 		/// <summary>
@@ -57,12 +57,12 @@ namespace GarsaLio
 		/// </summary>
 		internal static float ContAngle(Vector3 fwd, Vector3 targetDir, Vector3 upDir)
 		{
-			float num = Vector3.Angle(fwd, targetDir);
+			float angle = Vector3.Angle(fwd, targetDir);
 			if (GarsaLio.HelperPosition.AngleDir(fwd, targetDir, upDir) == -1f)
 			{
-				return 360f - num;
+				return 360f - angle;
 			}
-			return num;
+			return angle;
 		}
 
 		/// <summary>
@@ -71,13 +71,13 @@ namespace GarsaLio
 		/// </summary>
 		internal static float AngleDir(Vector3 fwd, Vector3 targetDir, Vector3 up)
 		{
-			Vector3 lhs = Vector3.Cross(fwd, targetDir);
-			float num = Vector3.Dot(lhs, up);
-			if (num > 0f)
+			Vector3 perpendicular = Vector3.Cross(fwd, targetDir);
+			float side = Vector3.Dot(perpendicular, up);
+			if (side > 0f)
 			{
 				return 1f;
 			}
-			if (num < 0f)
+			if (side < 0f)
 			{
 				return -1f;
 			}
@@ -90,15 +90,15 @@ namespace GarsaLio
 		/// </summary>
 		public static Vector3 RandomPoint2D(Vector3 point, float xRange, float yRange, Vector3 store)
 		{
-			float num = point.x - xRange;
-			float num2 = point.y - yRange;
-			float d = point.x + xRange;
-			float d2 = point.y + yRange;
-			float num3 = UnityEngine.Random.Range(num, d);
-			float num4 = UnityEngine.Random.Range(num2, d2);
+			float minX = point.x - xRange;
+			float minY = point.y - yRange;
+			float maxX = point.x + xRange;
+			float maxY = point.y + yRange;
+			float x = UnityEngine.Random.Range(minX, maxX);
+			float y = UnityEngine.Random.Range(minY, maxY);
 			store = point;
-			store.x = num3;
-			store.y = num4;
+			store.x = x;
+			store.y = y;
 			return store;
 		}
 

@@ -122,7 +122,7 @@ public class HelperSprites
 		// over 2 s gives 4 fps. A zero or negative duration keeps the current fps.
 		if( durationInSec > 0.0f )
 		{
-            sprite.DefaultClip.fps = ((1.0f / (float)durationInSec) * (float)numberOfFrames);
+            sprite.DefaultClip.fps = ((1.0f / durationInSec) * numberOfFrames);
 		}
 		
 		if( action == AnimAction.play )

@@ -185,10 +185,8 @@ namespace GarsaLio
     /// Only x and y are converted; z passes through.
     /// </summary>
     public static Vector3 ConvertTo2dTKScreenCoord(Vector3 vector) {
-      Vector3 store = vector;
-      store.x = ConvertXTo2dTKScreenCoord (store.x);
-      store.y = ConvertYTo2dTKScreenCoord (store.y);     
-      vector = store;   
+      vector.x = ConvertXTo2dTKScreenCoord (vector.x);
+      vector.y = ConvertYTo2dTKScreenCoord (vector.y);     
       return vector;
     }
     
