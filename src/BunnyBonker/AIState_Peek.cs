@@ -64,7 +64,7 @@ namespace BunnyBonker {
 			
 			Bunny		bunny		= (Bunny) owner;
 			
-			if(bunny.willThrow && bunny.willThrow){						
+			if(bunny.willThrow){						
 				
 				if(Time.time < throwAtTime)
 					return;

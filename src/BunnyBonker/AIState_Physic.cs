@@ -43,7 +43,6 @@ namespace BunnyBonker {
 
 
 		private void Animate(){
-			Bunny bunny		= (Bunny) owner;
 		}
 
 	}

@@ -34,11 +34,11 @@ namespace BunnyBonker {
 			Go.killAllTweensWithTarget(owner.transform);	
 			
 			float distanceTotal		= Vector3.Distance(rocket.startPos, rocket.targetPos);
-			float distanceTraveled	= Vector3.Distance(owner.transform.position, rocket.targetPos);
+			float distanceLeft	= Vector3.Distance(owner.transform.position, rocket.targetPos);
 			
 			// Factor is the share of the path still left, from 0 to 1; it divides by zero if start
 			// and target coincide.
-			float factor			= distanceTraveled / distanceTotal;
+			float factor			= distanceLeft / distanceTotal;
 			
 			// A full path takes 5 / 3.5 ≈ 1.43 s, so for example half the path left gives about
 			// 0.71 s.

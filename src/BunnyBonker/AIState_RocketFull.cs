@@ -73,7 +73,6 @@ namespace BunnyBonker {
 
 		internal override void OnExit () {
 			base.OnExit ();
-			Rocket rocket	= (Rocket) owner;
 
 			// Frees the depth so that later rockets can use it.
 			if(spawnLayers.Contains(startZ))
@@ -83,8 +82,6 @@ namespace BunnyBonker {
 
 		private void Animate(){
 			Rocket rocket	= (Rocket) owner;
-			
-			float height		= rocket.rocketBody.renderer.bounds.extents.y;
 			
 			// Up to 20 random tries to find a free depth; if all fail, startZ keeps the last value
 			// tried and that depth is not recorded.
@@ -96,28 +93,23 @@ namespace BunnyBonker {
 			// Deeper layers are drawn smaller: layer 0 gives 1.0 and layer 3 gives 0.79.
 			rocket.scale		= 1 - (spawnLayer * 0.07f);
 			
-			Vector3 scale		= ((Rocket)owner).scalingNode.transform.localScale;
+			Vector3 scale		= rocket.scalingNode.transform.localScale;
 			scale.x				= rocket.scale;
 			scale.y				= rocket.scale;
-			((Rocket)owner).scalingNode.transform.localScale = scale;
+			rocket.scalingNode.transform.localScale = scale;
 			
 			
-			float startY		= 100;
+			float offscreenMargin	= 100;
 			
 			// Start x may be up to 300 units past either screen edge, and the start is 100 units
 			// below the bottom.
 			float startX		= UnityEngine.Random.Range(ScreenLayout.GetScreenLeft() - 300, ScreenLayout.GetScreenRight()+ 300);
-			float startYY		= ScreenLayout.GetScreenBottom() - startY;
+			float startY		= ScreenLayout.GetScreenBottom() - offscreenMargin;
 			
 			// GetLeft
-			rocket.startPos		= new Vector3(startX, startYY,startZ);
+			rocket.startPos		= new Vector3(startX, startY,startZ);
 			
-			Vector3 startPos	= owner.transform.position;
-			
-			startPos.x			= rocket.startPos.x;
-			startPos.y			= rocket.startPos.y;
-			startPos.z			= rocket.startPos.z;
-			owner.transform.position = startPos;
+			owner.transform.position = rocket.startPos;
 			
 			
 			// Get the end point
@@ -130,11 +122,11 @@ namespace BunnyBonker {
 			else
 				destinationX	= UnityEngine.Random.Range(ScreenLayout.GetScreenLeft() + 300, ScreenLayout.GetScreenRight() + 300);
 			
-			float destinationY	= ScreenLayout.GetScreenTop();
+			float screenTop		= ScreenLayout.GetScreenTop();
 			
-			float destinationYY	= destinationY + startY;
+			float destinationY	= screenTop + offscreenMargin;
 			
-			rocket.targetPos		= new Vector3(destinationX, destinationYY, startZ);
+			rocket.targetPos		= new Vector3(destinationX, destinationY, startZ);
 			
 			// The first short tween goes to a point 20–50% along the path, and OnAnimationComplete
 			// then flies on to the target.
@@ -150,9 +142,9 @@ namespace BunnyBonker {
 			Transform	bunny		= null;
 			
 			// Hauteur de départ du lapin.
-			Vector3 left			= rocket.hookEntity.transform.position;
+			Vector3 hookPosition	= rocket.hookEntity.transform.position;
 			
-			bunny	= Spawner.SpawnRabbit(rocket.hookEntity, left, 0.6f);
+			bunny	= Spawner.SpawnRabbit(rocket.hookEntity, hookPosition, 0.6f);
 
 			// Assign for deletion
 			bunny.parent = rocket.hookEntity.transform;
@@ -194,11 +186,11 @@ namespace BunnyBonker {
 			// in steps of 10, give 24 possible depths.
 			spawnLayer			= UnityEngine.Random.Range(0, 4);
 			
-			float startZ1		= spawnLayer * 100 + 400;
+			float layerZ		= spawnLayer * 100 + 400;
 			
-			float startZ2		= UnityEngine.Random.Range(0, 6) * 10;
+			float offsetZ		= UnityEngine.Random.Range(0, 6) * 10;
 			
-			startZ				= startZ1 + startZ2;
+			startZ				= layerZ + offsetZ;
 			
 			if(spawnLayers.Contains(startZ)) 
 				return false;

@@ -397,7 +397,7 @@ namespace BunnyBonker
         internal void AnimShocked(Transform transform, float scale, float rangeX = 15f, float rangeY = 15f, float duration = 0.5f)
         {
             // Stops tweens on the owner, which may differ from the shaken transform passed in.
-            Go.killAllTweensWithTarget(((Component)this.owner).gameObject.transform);
+            Go.killAllTweensWithTarget(this.owner.gameObject.transform);
             GoTweenConfig config = new GoTweenConfig()
                 .shake(new Vector3(rangeX * scale, rangeY * scale, 0), GoShakeType.Position, 1, true);
             config.easeType = GoEaseType.Linear;
@@ -426,7 +426,6 @@ namespace BunnyBonker
         protected override void BounceEntity()
         {
             base.BounceEntity();
-            Bunny bunny = (Bunny)this.owner;
             this.AnimBounceUp(owner.gameObject, owner.GetScale(), 100f);
         }
 

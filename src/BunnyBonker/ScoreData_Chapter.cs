@@ -29,10 +29,10 @@ namespace BunnyBonker
         int Load(Level levelName)
         {
             Int32 best = 0;
-            String tag = "bunnybonkerscores?tag=" + GetUniqueTag(levelName);
+            String key = "bunnybonkerscores?tag=" + GetUniqueTag(levelName);
             // Levels with no saved entry are recorded as 0, so every template level has a value
             // after Load.
-            if(ES2.Exists(tag))
+            if(ES2.Exists(key))
             {
                 best = ES2.Load<Int32>("bunnybonkerscores?tag=" + GetUniqueTag(levelName));
             }

@@ -38,8 +38,8 @@ namespace BunnyBonker
         int Load(Level levelName, int levelNumber)
         {
             Int32 best = 0;
-            String tag = "bunnybonkerscores?tag=" + GetUniqueTag(levelName, levelNumber);
-            if (ES2.Exists(tag))
+            String key = "bunnybonkerscores?tag=" + GetUniqueTag(levelName, levelNumber);
+            if (ES2.Exists(key))
             {
                 best = ES2.Load<Int32>("bunnybonkerscores?tag=" + GetUniqueTag(levelName, levelNumber));
             }

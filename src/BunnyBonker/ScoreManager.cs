@@ -340,25 +340,23 @@ namespace BunnyBonker {
         }
 
         private string GetTotalFormated(Level levelName, int levelNumber, ScoreField field) {
-            int franklin = GetTotal(levelName, levelNumber, field);
-            string franklinAmusedString = string.Empty;
+            int total = GetTotal(levelName, levelNumber, field);
 
             // The Best field returns display text instead of a number. It shows "NEW BEST!" when
             // the summed wave score beats the stored best, and empty text when there is no best
             // yet.
             if (field == ScoreField.Best) {
                 int score = GetTotal(levelName, levelNumber, ScoreField.BasicScore);
-                if (score > franklin) {
+                if (score > total) {
                     return "NEW BEST!";
                 }
-                if (franklin == 0) {
+                if (total == 0) {
                     return string.Empty;
                 }
-                return "BEST> " + franklin;
+                return "BEST> " + total;
             }
 
-            franklinAmusedString = franklin.ToString();
-            return franklinAmusedString;
+            return total.ToString();
         }
 
         internal int GetTotalPayloadSpawned(Level levelName, int waveNumber, string payloadId) {
@@ -391,24 +389,24 @@ namespace BunnyBonker {
                 return GetBestLevelScore();
             }
 
-            int franklin = 0;
+            int total = 0;
             Dictionary<int, WaveScore> levelWave = GetLevel(levelName);
             foreach (KeyValuePair<int, WaveScore> wave in levelWave) {
                 switch (field) {
                     case ScoreField.BasicScore:
-                        franklin += wave.Value.basicScore;
+                        total += wave.Value.basicScore;
                         break;
                     case ScoreField.EntitiesKilled:
-                        franklin += wave.Value.entitiesKilled;
+                        total += wave.Value.entitiesKilled;
                         break;
                     case ScoreField.EntitiesSpawned:
-                        franklin += wave.Value.entitiesSpawned;
+                        total += wave.Value.entitiesSpawned;
                         break;
                     default:
                         break;
                 }
             }
-            return franklin;
+            return total;
         }
 
         private int GetGoalPerfect(Level levelName, int waveNumber) {

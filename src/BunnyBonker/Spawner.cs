@@ -420,7 +420,7 @@ namespace BunnyBonker
                     continue;
                 }
 
-                PayLoad payloadScript = ((Component)newPayload).gameObject.GetComponent<PayLoad>();
+                PayLoad payloadScript = newPayload.gameObject.GetComponent<PayLoad>();
                 payloadScript.Drop(true);
 
 
@@ -521,8 +521,8 @@ namespace BunnyBonker
         {
             lock (Spawner.syncLock)
             {
-                Spawnable[] toCloak = Spawner.spawned.ToArray();
-                foreach (Spawnable spawned in toCloak)
+                Spawnable[] toDeactivate = Spawner.spawned.ToArray();
+                foreach (Spawnable spawned in toDeactivate)
                 {
                     spawned.Deactivate();
                 }

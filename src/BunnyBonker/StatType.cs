@@ -191,9 +191,9 @@ public class StatType{
 	/// <summary>
 	/// Throws KeyNotFoundException for an enum that is not in Values.
 	/// </summary>
-	internal static StatType GetFromEnum(StatEnum levelEnum)
+	internal static StatType GetFromEnum(StatEnum statEnum)
 	{
-		return BY_ENUM[levelEnum];
+		return BY_ENUM[statEnum];
 	}	
 }
 }

@@ -82,18 +82,15 @@ namespace BunnyBonker
 		/// </summary>
 		internal float getLevelDuration(Level levelName)
 		{
-			float num = 0f;
-			// num2 is counted but never read, so it has no effect on the result.
-			int num2 = 1;
+			float totalDuration = 0f;
 			if (this.waves.ContainsKey(levelName))
 			{
-				foreach (Wave current in this.waves[levelName].Values)
+				foreach (Wave wave in this.waves[levelName].Values)
 				{
-					num += current.duration;
-					num2++;
+					totalDuration += wave.duration;
 				}
 			}
-			return num;
+			return totalDuration;
 		}
 	}
 
