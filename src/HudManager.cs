@@ -212,17 +212,12 @@ public class HudManager : MonoBehaviour
 	/// </summary>
 	public void HideGameHudNoAnim()
 	{
-		Vector3 newPosition = gameHudRootBottom.transform.position;
-		newPosition = hudDown;
-		gameHudRootBottom.transform.position = newPosition;
+		gameHudRootBottom.transform.position = hudDown;
 		
-		newPosition = freezeModeRoot.transform.position;
-		newPosition = this.powerUpModeUp;
-		freezeModeRoot.transform.position = newPosition;
+		freezeModeRoot.transform.position = this.powerUpModeUp;
 		freezeModeRoot.SetActive(false);
 		
-		// newPosition still holds powerUpModeUp here, so both banners share the hidden spot.
-		antiGravityModeRoot.transform.position = newPosition;
+		antiGravityModeRoot.transform.position = this.powerUpModeUp;
 		antiGravityModeRoot.SetActive(false);
 		
 		bonusTimeRoot.SetActive(false);

@@ -445,7 +445,7 @@ public class PayLoad : SpawnableEntity
     /// <summary>
     /// Plce in an idle animation
     /// </summary>
-    public void OnSplatAnimComplete(AbstractGoTween tweeb)
+    public void OnSplatAnimComplete(AbstractGoTween tween)
     {
         // Z scale 0 flattens depth, which a 2D sprite can tolerate.
         GoTweenConfig configIdle = new GoTweenConfig().scale(new Vector3(0.95f, 1.05f, 0));

@@ -124,17 +124,17 @@ public class PieCart : MonoBehaviour
         float screenRightLimit = ScreenLayout.GetScreenRight() - 100;
         float screenLeftLimit = ScreenLayout.GetScreenLeft() + 100;
 
-        float goLeftChance;
+        float goRight;
         if (transform.position.x > screenRightLimit)
-            goLeftChance = 0;
+            goRight = 0;
         else if (transform.position.x < screenLeftLimit)
-            goLeftChance = 1;
+            goRight = 1;
         else
-            goLeftChance = Random.value >= 0.5f ? 1 : 0;
+            goRight = Random.value >= 0.5f ? 1 : 0;
 
         float positionX = 0;
 
-        if ((int)goLeftChance == 1)
+        if (goRight == 1)
         {
             positionX = Random.Range(transform.position.x + 75, screenRightLimit);
         }
@@ -144,7 +144,7 @@ public class PieCart : MonoBehaviour
         }
 
         float distance;
-        if ((int)goLeftChance == 1)
+        if (goRight == 1)
         {
             distance = positionX - transform.position.x;
         }
@@ -170,7 +170,7 @@ public class PieCart : MonoBehaviour
         MoveCart(travelTime, GoEaseType.QuadInOut);
 
         // The ear clip plays for the direction the cart is heading.
-        if ((int)goLeftChance == 1)
+        if (goRight == 1)
         {
             earLeft.animation.Blend("earleft", 1.0f, 0.1f);
             earRight.animation.Blend("earleft", 1.0f, 0.1f);

@@ -89,21 +89,21 @@ public class ScoreBox : MonoBehaviour
 
         transform.localPosition = pos;
 
-        string textObjective;
-        string textBonus;
+        string textLine1;
+        string textLine2;
         switch(scoreType)
         {
             case ScoreTotalType.LevelTotal:
                 scoreToAnimate = scorePanel.levelScore;
                 // Line 1 starts at "0" because ScoreCounter overwrites it with the running count.
-                textObjective = "0";
-                textBonus = "OBJECTIVE " + scorePanel.levelObjective;
+                textLine1 = "0";
+                textLine2 = "OBJECTIVE " + scorePanel.levelObjective;
                 newBestScore.SetActive(false);
                 break;
             case ScoreTotalType.ChapterTotal:
                 scoreToAnimate = scorePanel.chapterScore;
-                textObjective = "0";
-                textBonus = "BEST SCORE " + scorePanel.chapterBest;
+                textLine1 = "0";
+                textLine2 = "BEST SCORE " + scorePanel.chapterBest;
 
                 // This must be strictly greater, so equalling the previous best shows no badge.
                 // chapterBest has to be the best from before this run.
@@ -118,15 +118,15 @@ public class ScoreBox : MonoBehaviour
                 break;
             default:
                 scoreToAnimate = 0;
-                textObjective = "";
-                textBonus = "";
+                textLine1 = "";
+                textLine2 = "";
                 break;
         }
 
-        txtLine1.text = textObjective;
+        txtLine1.text = textLine1;
         txtLine1.Commit();
 
-        txtLine2.text = textBonus;
+        txtLine2.text = textLine2;
         txtLine2.Commit();
 
         float scoreX;

@@ -11,11 +11,7 @@ public class ScoreMedal : UnityEngine.MonoBehaviour {
     /// </summary>
     internal void UpdateMedal(UnityEngine.GameObject hook, BunnyBonker.ScorePanelType scorePanel, int currentLevel) {
         transform.parent = hook.transform;
-        UnityEngine.Vector3 glp = transform.localPosition;
-        glp.x = 0;
-        glp.y = 0;
-        glp.z = 0;
-        transform.localPosition = glp;
+        transform.localPosition = UnityEngine.Vector3.zero;
 
         switch (scorePanel) {
             case BunnyBonker.ScorePanelType.Win:

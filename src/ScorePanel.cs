@@ -134,8 +134,7 @@ public class ScorePanel : UnityEngine.MonoBehaviour {
     /// already show this run's score and the best would never appear beaten.
     /// </summary>
     void CalculateScore() {
-        int levelScore = BunnyBonker.ScoreManager.Instance.GetLevelScore();
-        this.levelScore = levelScore;
+        this.levelScore = BunnyBonker.ScoreManager.Instance.GetLevelScore();
         this.levelObjective = BunnyBonker.ScoreManager.Instance.GetScoreObjective();
         this.levelBest = BunnyBonker.ScoreManager.Instance.GetBestLevelScore();
         this.chapterScore = BunnyBonker.ScoreManager.Instance.GetChapterScore();
@@ -188,8 +187,8 @@ public class ScorePanel : UnityEngine.MonoBehaviour {
 
         totalStars = 5;
 
-		float score_1start;
-		float score_3stars;
+		float score_1star;
+		float score_5stars;
 		int score;
 
 		// Pie stars use captured versus spawned slices of the current wave only. For example, 20
@@ -197,8 +196,8 @@ public class ScorePanel : UnityEngine.MonoBehaviour {
 		if(scorePanel == BunnyBonker.ScorePanelType.Pie) {
 			int payloadSpawned = BunnyBonker.ScoreManager.Instance.GetTotalPayloadSpawned(BunnyBonker.WaveManager.currentLevelName, BunnyBonker.WaveManager.currentWaveNumber, "PieSlice");
 			int payloadCaptured = BunnyBonker.ScoreManager.Instance.GetTotalPayloadCaptured(BunnyBonker.WaveManager.currentLevelName, BunnyBonker.WaveManager.currentWaveNumber, "PieSlice");
-			score_1start = payloadSpawned * 0.4f;
-			score_3stars = payloadSpawned * 0.8f;
+			score_1star = payloadSpawned * 0.4f;
+			score_5stars = payloadSpawned * 0.8f;
 			score = payloadCaptured;
 
 			UnityEngine.Debug.Log("payload spawned:"+payloadSpawned);
@@ -206,19 +205,19 @@ public class ScorePanel : UnityEngine.MonoBehaviour {
 		} else {
 			// Normal levels give 1 star at up to half the objective and 5 stars at twice the
 			// objective. For example, objective 1000 gives thresholds of 500 and 2000.
-			score_1start = levelObjective * 0.5f;
-			score_3stars = levelObjective * 2f;
+			score_1star = levelObjective * 0.5f;
+			score_5stars = levelObjective * 2f;
 			score = levelScore;
 		}
 
-		if (score <= score_1start) {
+		if (score <= score_1star) {
 			totalStars = 1;
-		}else if (score >= score_3stars) {
+		}else if (score >= score_5stars) {
 			totalStars = 5;
 		}else{
-	        float scoreNormalized = score - score_1start;
-		    float objectivePosition = score_3stars - score_1start;
-		    float starsRatio = (float)scoreNormalized/(float)objectivePosition;
+	        float scoreNormalized = score - score_1star;
+		    float objectivePosition = score_5stars - score_1star;
+		    float starsRatio = scoreNormalized/objectivePosition;
 	        // Splits the interval into five 20% bands and rounds up. For example, a score of 1250
 	        // with thresholds 500 and 2000 gives a ratio of 0.5, which becomes 3 stars.
 	        totalStars = UnityEngine.Mathf.CeilToInt( ( starsRatio * 100 ) / 20 );

@@ -32,16 +32,16 @@ public class SoundManager : MonoBehaviour
 		this.savePath = "bunnybonkerprefs?tag=sound";
 		// With no saved value yet, sound starts on, and that default is written back right away
 		// because save is true.
-		bool reset;
+		bool soundOn;
 		if (ES2.Exists(this.savePath))
 		{
-			reset = ES2.Load<bool>(this.savePath);
+			soundOn = ES2.Load<bool>(this.savePath);
 		}
 		else
 		{
-			reset = true;
+			soundOn = true;
 		}
-		this.SetSound(reset, true);
+		this.SetSound(soundOn, true);
 	}
 
 	public void ToggleSound()
@@ -90,11 +90,11 @@ public class SoundManager : MonoBehaviour
 		SoundManager.SOUND = false;
 		AudioController.SetCategoryVolume("Music", 0f);
 		AudioController.SetCategoryVolume("SoundFx", 0f);
-		foreach (tk2dBaseSprite current in SoundManager.soundIcons)
+		foreach (tk2dBaseSprite icon in SoundManager.soundIcons)
 		{
-			if (current != null)
+			if (icon != null)
 			{
-				current.SetSprite("icon_sound_off");
+				icon.SetSprite("icon_sound_off");
 			}
 		}
 	}
@@ -111,11 +111,11 @@ public class SoundManager : MonoBehaviour
 			AudioController.SetCategoryVolume("Music", 1f);
 		}
 		AudioController.SetCategoryVolume("SoundFx", 1f);
-		foreach (tk2dBaseSprite current in SoundManager.soundIcons)
+		foreach (tk2dBaseSprite icon in SoundManager.soundIcons)
 		{
-			if (current != null)
+			if (icon != null)
 			{
-				current.SetSprite("icon_sound_on");
+				icon.SetSprite("icon_sound_on");
 			}
 		}
 	}

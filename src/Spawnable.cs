@@ -50,13 +50,7 @@ public class Spawnable : MonoBehaviour {
 
 		// Initial position
 		this.transform.parent = parent.transform;
-		// All three axes are overwritten, so the previous position of a recycled instance never
-		// leaks through.
-		Vector3 p = this.transform.position; 
-		p.x = position.x;
-		p.y = position.y;
-		p.z = position.z; 
-		this.transform.position = p;
+		this.transform.position = position;
 
 
 		// set base element values

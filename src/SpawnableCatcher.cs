@@ -19,7 +19,7 @@ public class SpawnableCatcher : MonoBehaviour {
 
 		// Counts matching filter entries; the action runs only when every entry matches, so the
 		// filter works as an AND.
-		int counterMarker = 0;
+		int matchCount = 0;
 		foreach (BunnyBonker.SpawnableType f in filter) {
 			
 
@@ -31,16 +31,16 @@ public class SpawnableCatcher : MonoBehaviour {
 
 			if(f == BunnyBonker.SpawnableType.All){
 				// All forces a full count and ends the loop, so it matches any spawnable.
-				counterMarker = filter.Length;
+				matchCount = filter.Length;
 				break;
 			}
 			else if(this.TestFilter(s,f)){
-				counterMarker++;
+				matchCount++;
 			}
 		}
 
 		// An empty filter has length 0 and count 0, so it matches every spawnable.
-		if (counterMarker != filter.Length) {
+		if (matchCount != filter.Length) {
 			return;		
 		}
 

@@ -21,7 +21,7 @@ public class Tree : MonoBehaviour {
 
             // Subscribed on enable and removed on disable, so a disabled tree takes no presses and
             // no handler is left attached.
-            this.hitZone.OnDown += new System.Action(this.OnHit);
+            this.hitZone.OnDown += this.OnHit;
         }
         
     }
@@ -29,7 +29,7 @@ public class Tree : MonoBehaviour {
     {
         if (this.hitZone != null)
         {
-            this.hitZone.OnDown -= new System.Action(this.OnHit);
+            this.hitZone.OnDown -= this.OnHit;
         }
     }
 

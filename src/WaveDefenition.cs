@@ -93,28 +93,25 @@ public class WaveDefenition : MonoBehaviour
 		wave.chancesToDecorate = this.chancesToDecorate;
 		// Every entry in the three arrays must be non-null, because their names are read without a
 		// check.
-		PayloadDefinition[] array = this.allowedPayloads;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.allowedPayloads.Length; i++)
 		{
-			PayloadDefinition payloadDefinition = array[i];
+			PayloadDefinition payloadDefinition = this.allowedPayloads[i];
 			wave.allowedPayloads.Add(payloadDefinition.name);
 		}
-		PayloadDefinition[] array2 = this.allowedHats;
-		for (int j = 0; j < array2.Length; j++)
+		for (int j = 0; j < this.allowedHats.Length; j++)
 		{
-			PayloadDefinition payloadDefinition2 = array2[j];
-			wave.allowedHats.Add(payloadDefinition2.name);
+			PayloadDefinition hat = this.allowedHats[j];
+			wave.allowedHats.Add(hat.name);
 		}
-		Texture[] array3 = this.allowedDecorations;
-		for (int k = 0; k < array3.Length; k++)
+		for (int k = 0; k < this.allowedDecorations.Length; k++)
 		{
-			Texture texture = array3[k];
+			Texture texture = this.allowedDecorations[k];
 			wave.allowedDecorations.Add(texture.name);
 		}
 		// A duplicate wave number for the same level is logged and dropped, so the first one to
 		// wake is kept.
-		Level fromEnum = Level.GetFromEnum(this.levelId);
-		Debug.Log(" Level " + fromEnum.GetName() + " Wave " + this.number);
-		WaveTemplates.Instance.addNewWave(fromEnum, wave);
+		Level level = Level.GetFromEnum(this.levelId);
+		Debug.Log(" Level " + level.GetName() + " Wave " + this.number);
+		WaveTemplates.Instance.addNewWave(level, wave);
 	}
 }
