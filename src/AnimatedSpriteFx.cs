@@ -78,8 +78,8 @@ public class AnimatedSpriteFx : SpawnableFx
     /// All anim are played automaticaly, and the last one listen to what user request
     /// </summary>
     /// <param name="sprite"></param>
-    /// <param name="clipId"></param>
-    private void AnimationCompleteDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clipId)
+    /// <param name="clip"></param>
+    private void AnimationCompleteDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
     {
         sprite.Stop();
 

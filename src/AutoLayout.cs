@@ -10,22 +10,22 @@ public class AutoLayout : MonoBehaviour {
 	void Start () {
 
     // Without a 2D Toolkit sliced sprite, Start does nothing.
-    tk2dSlicedSprite sl = (tk2dSlicedSprite)gameObject.GetComponent("tk2dSlicedSprite");
+    tk2dSlicedSprite slicedSprite = (tk2dSlicedSprite)gameObject.GetComponent("tk2dSlicedSprite");
 		 
-		if (sl == null) {
+		if (slicedSprite == null) {
 			return;
 		}
 
     
 		if (scaleToScreen) {
-			Vector2 v2;	
-			v2 = new Vector2();
-			v2.x = GarsaLio.ScreenLayout.Get2dTKScreenWidth();
-      v2.y = GarsaLio.ScreenLayout.Get2dTKScreenHeight();
+			Vector2 dimensions;	
+			dimensions = new Vector2();
+			dimensions.x = GarsaLio.ScreenLayout.Get2dTKScreenWidth();
+      dimensions.y = GarsaLio.ScreenLayout.Get2dTKScreenHeight();
       // The border comes off both sides: width 800 with xBorder 10 gives 780.
-      v2.x-=xBorder*2;
-      v2.y-=yBorder*2;
-      sl.dimensions = v2; 
+      dimensions.x-=xBorder*2;
+      dimensions.y-=yBorder*2;
+      slicedSprite.dimensions = dimensions; 
 		}
 	}
 }

@@ -50,7 +50,7 @@ public class Bunny : FsmEntity {
 	public tk2dSpriteAnimator 		animatedSprite;
 	
 	// Bunny Spawn
-	internal EntitySpawnHook	sBunny;
+	internal EntitySpawnHook	spawnHook;
 
 	// Movement logic
 	private bool willJump	   		= false;
@@ -349,10 +349,10 @@ public class Bunny : FsmEntity {
 		specie = 0;
 		// Special chance is 5% plus 2% per level: level 10 gives 0.05 + 0.2 = 25%, and from level
 		// 48 the roll always passes.
-		float level = WaveManager.currentLevelNumber * 0.02f;
+		float levelChance = WaveManager.currentLevelNumber * 0.02f;
 		
 		// Step 1 - Special bunny chances
-		if(UnityEngine.Random.value < (0.05f + level) )
+		if(UnityEngine.Random.value < (0.05f + levelChance) )
 		{
 			// Special creatures take four life points, regular ones one.
 			lifePoints = 4;
@@ -467,8 +467,8 @@ public class Bunny : FsmEntity {
 		comboHit = 0;
 		Spawner.EnemyCounterRemove();
 		
-		if(sBunny != null)
-			sBunny.isUsed = false;
+		if(spawnHook != null)
+			spawnHook.isUsed = false;
 		
 		return base.Deactivate();
 	}
@@ -481,9 +481,6 @@ public class Bunny : FsmEntity {
 		hasPayload = false;
 		ThrowHands();
 		
-		Vector3 hookPos = Hook_Payload.transform.localPosition;
-		// hookPos is computed and never used; the tween target below sets the position.
-		hookPos.z = -12f;
 			
 		GoTweenConfig config = new GoTweenConfig()
 			.localPosition(new Vector3(0,-10,-15) )

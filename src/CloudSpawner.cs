@@ -46,7 +46,7 @@ public class CloudSpawner : Animator
         }
         // Extra clouds grow with extra width and the cast truncates. For example, density 10 with
         // width 1.5 × baseWidth gives 15 clouds.
-        float densityOffest = (float)density * xOffset / ScreenLayout.baseWidth;
+        float densityOffest = density * xOffset / ScreenLayout.baseWidth;
         clouds = density + (int)densityOffest;
 
         InitTimer();
@@ -128,7 +128,6 @@ public class CloudSpawner : Animator
         {
             return;
         }
-        int trying = 0;
         // Makes up to 20 tries to avoid overlap. If every try collides, the last position is kept
         // anyway. Scale is recomputed each try because it depends on height.
         for (int i = 0; i < 20; i++)
@@ -141,7 +140,6 @@ public class CloudSpawner : Animator
             else
             {
                 newCloud.gameObject.transform.position = this.GetRandomSpawnPosition(randomX);
-                trying++;
             }
         }
         // Matches the reference sprite's layer so the clouds render with it.

@@ -44,11 +44,11 @@ public class CommonLoader : MonoBehaviour
 		LoadResource("SoundManager");
 		LoadResource("EasySaveSettings");		
 		
-		GameObject temp = LoadResource("PauseController");
+		GameObject pauseControllerObject = LoadResource("PauseController");
 		
 		// Only the first PauseController found is kept in the static field.
 		if(pause_controller == null)
-			pause_controller = temp.GetComponent<WelnoVan.PauseController>();
+			pause_controller = pauseControllerObject.GetComponent<WelnoVan.PauseController>();
 	}
 	
 	void LoadPie()
@@ -61,9 +61,9 @@ public class CommonLoader : MonoBehaviour
 	/// </summary>
 	internal static GameObject LoadResource(string resource)
 	{
-		GameObject cloneMe = GameObject.Find("_" + resource);
+		GameObject existing = GameObject.Find("_" + resource);
 		
-		if(cloneMe == null)
+		if(existing == null)
 		{
 			GameObject go = Instantiate(Resources.Load(resource)) as GameObject;
 			go.name = "_" + resource;
@@ -71,7 +71,7 @@ public class CommonLoader : MonoBehaviour
 		}
 		else
 		{
-			return cloneMe;
+			return existing;
 		}
 	}
 	

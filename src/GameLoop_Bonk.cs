@@ -47,7 +47,7 @@ public class GameLoop_Bonk : GameLoop_Levels
 
 		Bunny bunny = tr.GetComponent<Bunny> ();
 		// Links the rabbit back to the hook it came from.
-		bunny.sBunny = spawnHook;
+		bunny.spawnHook = spawnHook;
 		if (blockJump) {
 			// Must be set before DecideAction, which picks the rabbit's first move.
 			bunny.SetWillJump (false);
@@ -132,7 +132,7 @@ public class GameLoop_Bonk : GameLoop_Levels
 		}
 
 		Bunny bunny = tr.GetComponent<Bunny> ();
-		bunny.sBunny = spawnHook;
+		bunny.spawnHook = spawnHook;
 		if (blockJump) {
 			bunny.SetWillJump (false);
 		}

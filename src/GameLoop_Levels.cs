@@ -177,17 +177,17 @@ public class GameLoop_Levels : GameLoop
 	void SpawnBunny ()
 	{
 		int maxEntitiesAlive = GetMaxEntitiesAlive ();
-		int currentHop = Spawner.GetTotalEnemies ();
+		int enemyCount = Spawner.GetTotalEnemies ();
 
 		// Counts every enemy, not only rabbits.
-		if (currentHop >= maxEntitiesAlive) {
+		if (enemyCount >= maxEntitiesAlive) {
 			return;
 		}
 
 		float interval = 0;
 		if (useFastSpawnFill) {
 			// fill ASAP then use the actual duration
-			float factor = (float)Spawner.GetTotalEnemies () / (float)maxEntitiesAlive;
+			float factor = (float)Spawner.GetTotalEnemies () / maxEntitiesAlive;
 			interval = factor * WaveManager.GetSpawningInterval ();
 		} else {
 			interval = WaveManager.GetSpawningInterval ();

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using GarsaLio;
 using UnityEngine;
 using BunnyBonker;
@@ -58,33 +57,33 @@ public class HelperAnimate : MonoBehaviour
 	internal static void SetTweenTimeScale(float timeScale, GoTween ignoreTween = null)
 	{
 		GarsaLio.GameStatic.SetTimeScale(timeScale);
-		foreach (AbstractGoTween current in Go._tweens)
+		foreach (AbstractGoTween tween in Go._tweens)
 		{
-			current.timeScale = timeScale;
+			tween.timeScale = timeScale;
 		}
 		// Gravity scales with time: at a timeScale of 0.5 it becomes -250.
 		UnityEngine.Physics.gravity = new Vector3(0f, -500f * timeScale, 0f);
 		// ToArray takes a snapshot, so the spawn list can change while this loop runs.
-		Spawnable[] array = Spawner.GetSpawned().ToArray();
-		for (int i = 0; i < array.Length; i++)
+		Spawnable[] spawned = Spawner.GetSpawned().ToArray();
+		for (int i = 0; i < spawned.Length; i++)
 		{
-			Spawnable spawnable = array[i];
+			Spawnable spawnable = spawned[i];
 			if (spawnable.gameObject.rigidbody != null && !spawnable.gameObject.rigidbody.isKinematic)
 			{
-				float num;
+				float velocityScale;
 				// Slowing down scales velocity by new/previous, for example 0.5/1 gives 0.5, and an
 				// unchanged scale keeps it. Speeding up applies only half of that ratio, so going
 				// from 0.5 to 1 gives 1, not 2.
 				if (timeScale <= GarsaLio.GameStatic.GetPreviousTimeScale())
 				{
-					num = timeScale / GarsaLio.GameStatic.GetPreviousTimeScale();
+					velocityScale = timeScale / GarsaLio.GameStatic.GetPreviousTimeScale();
 				}
 				else
 				{
-					num = timeScale / GarsaLio.GameStatic.GetPreviousTimeScale() / 2f;
+					velocityScale = timeScale / GarsaLio.GameStatic.GetPreviousTimeScale() / 2f;
 				}
-				spawnable.gameObject.rigidbody.velocity *= num;
-				spawnable.gameObject.rigidbody.angularVelocity *= num;
+				spawnable.gameObject.rigidbody.velocity *= velocityScale;
+				spawnable.gameObject.rigidbody.angularVelocity *= velocityScale;
 			}
 		}
 	}
@@ -97,7 +96,7 @@ public class HelperAnimate : MonoBehaviour
 	/// Duration grows with distance: the default height of 80 at scale 1 takes 0.35s, and 160 takes
 	/// 0.7s.
 	/// </summary>
-	internal static void AnimBounceUp(GameObject go, float scale, [Optional, DefaultParameterValue(80f)] float height)
+	internal static void AnimBounceUp(GameObject go, float scale, float height = 80f)
 	{
 		height *= scale;
 		// Running tweens on the transform are killed first so a repeated bounce starts from the
@@ -109,7 +108,7 @@ public class HelperAnimate : MonoBehaviour
 		Go.to(go.transform, duration, goTweenConfig);
 	}
 
-	internal static void AnimShocked(GameObject go, float scale, [Optional, DefaultParameterValue(15f)] float rangeX, [Optional, DefaultParameterValue(15f)] float rangeY, [Optional, DefaultParameterValue(0.5f)] float duration, [Optional, DefaultParameterValue(1)] int steps)
+	internal static void AnimShocked(GameObject go, float scale, float rangeX = 15f, float rangeY = 15f, float duration = 0.5f, int steps = 1)
 	{
 		GoTweenConfig goTweenConfig = new GoTweenConfig().shake(new Vector3(rangeX * scale, rangeY * scale, 0f), GoShakeType.Position, steps, true);
 		goTweenConfig.easeType = GoEaseType.Linear;
@@ -133,7 +132,7 @@ public class HelperAnimate : MonoBehaviour
 	/// The object is placed at startY before it is activated, so it never shows for a frame at its
 	/// old position.
 	/// </summary>
-	internal void DropYlocal(GameObject go, float startY, float endY, float duration, [Optional, DefaultParameterValue(GoEaseType.BounceOut)] GoEaseType easeType)
+	internal void DropYlocal(GameObject go, float startY, float endY, float duration, GoEaseType easeType = GoEaseType.BounceOut)
 	{
 		Vector3 localPosition = go.transform.localPosition;
 		localPosition.y = startY;
@@ -153,7 +152,7 @@ public class HelperAnimate : MonoBehaviour
 	/// x always goes to 0. The deactivate delay is a fixed 1s whatever the duration, so a tween
 	/// longer than that is cut off by the hide.
 	/// </summary>
-	internal void MoveUp(GameObject go, float endY, float duration, [Optional, DefaultParameterValue(true)] bool autoDeactivate)
+	internal void MoveUp(GameObject go, float endY, float duration, bool autoDeactivate = true)
 	{
 		GoTweenConfig goTweenConfig = new GoTweenConfig().localPosition(new Vector3(0f, endY, go.transform.localPosition.z), false);
 		goTweenConfig.easeType = GoEaseType.QuadOut;

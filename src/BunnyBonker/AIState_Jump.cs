@@ -16,9 +16,9 @@ namespace BunnyBonker {
 		internal override void OnEnter () {			
 			base.OnEnter ();
 			Bunny	bunny		= (Bunny) owner;
-			Vector3 toJump		= bunny.sBunny.JumpMax.transform.localPosition;
-			float	minJump		= bunny.sBunny.JumpMin.transform.localPosition.y;
-			float	maxJump		= bunny.sBunny.JumpMax.transform.localPosition.y;
+			Vector3 toJump		= bunny.spawnHook.JumpMax.transform.localPosition;
+			float	minJump		= bunny.spawnHook.JumpMin.transform.localPosition.y;
+			float	maxJump		= bunny.spawnHook.JumpMax.transform.localPosition.y;
 			
 			toJump.x			= owner.gameObject.transform.localPosition.x;
 			

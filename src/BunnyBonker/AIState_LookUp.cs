@@ -28,7 +28,7 @@ namespace BunnyBonker {
 			// 1.
 			float	toPeek		= 0.75f * bunny.speed;
 			
-			Vector3 peekTo		= bunny.sBunny.PeekTo.transform.localPosition;
+			Vector3 peekTo		= bunny.spawnHook.PeekTo.transform.localPosition;
 			
 			peekTo.x			= bunny.gameObject.transform.localPosition.x;
 			peekTo.z			= bunny.gameObject.transform.localPosition.z;

@@ -26,7 +26,7 @@ namespace BunnyBonker
             sprite.Play();
         }
 
-        private void OnAnimationComplete(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clipId)
+        private void OnAnimationComplete(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
         {
             OnSpriteAnimationComplete();
         }

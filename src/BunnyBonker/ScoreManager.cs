@@ -430,7 +430,7 @@ namespace BunnyBonker {
                 return 0;
             }
             else {
-                return (float)score / (float)goalScore;
+                return (float)score / goalScore;
             }
         }
 
