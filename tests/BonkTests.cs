@@ -8,7 +8,7 @@ using BunnyBonker;
 using GarsaLio;
 
 /// <summary>
-/// J6 and J9 in Savannah and Sea (GameLoop_Bonk), then the rules they rest on: the order of a
+/// Playing Savannah and Sea (GameLoop_Bonk), then the rules they rest on: the order of a
 /// bunny's losses, the special bunny's four hits, payload hit points, children and blasts, the
 /// score panel's kind and stars, best scores that only rise.
 /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 using BunnyBonker;
 using GarsaLio;
 
-/// <summary>J11: the HUD's pause, resume, retry, main menu and sound buttons; the timer across a pause.</summary>
+/// <summary>The HUD's pause, resume, retry, main menu and sound buttons; the timer across a pause.</summary>
 public class HudTests
 {
 	const string Savannah = "click Button_Savannah";

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using BunnyBonker;
 
-/// <summary>J1-J5: the start, the menus, the high-score and achievement screens, choosing a chapter.</summary>
+/// <summary>The start, the menus, the high-score and achievement screens, choosing a chapter.</summary>
 public class MenuTests
 {
 	[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 using BunnyBonker;
 using GarsaLio;
 
-/// <summary>J8 and its score panel: the chef's boards, the pie cart, pies and slices; the cart's rules.</summary>
+/// <summary>The Pie Attack chapter and its score panel: the chef's boards, the pie cart, pies and slices; the cart's rules.</summary>
 public class PieTests
 {
 	static PieCart Cart()

@@ -6,7 +6,7 @@ using BunnyBonker;
 using GarsaLio;
 
 /// <summary>
-/// J10: the clock, freeze and anti-gravity power-ups, and the rules they rest on. Each test sends the
+/// The clock, freeze and anti-gravity power-ups, and the rules they rest on. Each test sends the
 /// power-up in through Spawner.SpawnPowerUp, the call GameLoop.SpawnPowerUP makes at random times.
 /// </summary>
 public class PowerUpTests

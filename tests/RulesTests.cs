@@ -5,7 +5,7 @@ using BunnyBonker;
 using GarsaLio;
 
 /// <summary>
-/// The rules the jobs rest on that need no scene: the wave timer, the score keeping and the
+/// The rules the game rests on that need no scene: the wave timer, the score keeping and the
 /// wave difficulty.
 /// </summary>
 public class RulesTests

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using BunnyBonker;
 
-/// <summary>J12: the scenery of the menu and chapter scenes, and the editor gizmos.</summary>
+/// <summary>The scenery of the menu and chapter scenes, and the editor gizmos.</summary>
 public class SceneryTests
 {
 	/// <summary>Starts the game and opens a chapter ("Savannah", "Sea", "Pie"); returns what it printed.</summary>

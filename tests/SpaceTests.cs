@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using BunnyBonker;
 
-/// <summary>J7: rockets carrying bunnies across Space, the taps that free and remove them; the rocket's states.</summary>
+/// <summary>Rockets carrying bunnies across Space, the taps that free and remove them; the rocket's states.</summary>
 public class SpaceTests
 {
 	static Rocket[] Rockets()

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using BunnyBonker;
 
-/// <summary>J13-J15: the UI item controls, the tools and links, the finger swipe, the spline, the leaderboards.</summary>
+/// <summary>The UI item controls, the tools and links, the finger swipe, the spline, the leaderboards.</summary>
 public class ToolsTests
 {
 	/// <summary>What the control has made of the item's object when OnDown reaches a handler added after it.</summary>
