@@ -25,11 +25,7 @@ public class ConstrainPosition : MonoBehaviour
 	/// </summary>
 	void UpdatePosition()
 	{
-		Vector3 position = transform.position;
-		
-		position.x = trackMe.transform.position.x;
-		position.y = trackMe.transform.position.y;
-		position.z = trackMe.transform.position.z;
+		Vector3 position = trackMe.transform.position;
 		
 		if(useRigidBody)
 			rigidbody.MovePosition(position);

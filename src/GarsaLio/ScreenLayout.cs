@@ -92,11 +92,7 @@ namespace GarsaLio
     /// Gives the same result as the two-argument form, via the cached entry.
     /// </summary>
     public static Vector3 GetScreenAnchorPosition(Anchor anchor) {
-      Vector3 v = Instance.anchors[anchor].transform.position;
-      v.x = Instance.anchors[anchor].transform.position.x;
-      v.y = Instance.anchors[anchor].transform.position.y;
-      v.z = Instance.anchors[anchor].transform.position.z;
-      anchorsVector3[anchor] = v;
+      anchorsVector3[anchor] = Instance.anchors[anchor].transform.position;
       return anchorsVector3[anchor];
     }
 
